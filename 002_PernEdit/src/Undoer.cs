@@ -1,0 +1,41 @@
+/*
+ * Records one stamp on a layer: its position, the layer before and after, and the layer that was
+ * changed. It can replay either snapshot onto that layer through UnStamp.
+ */
+using PernEdit.WorldEntities;
+
+namespace PernEdit
+{
+    public class Undoer
+    {
+        private int x;
+        private int y;
+        private Layer oldLayer;
+        private Layer newLayer;
+        private Layer modified;
+
+        public void Undo()
+        {
+            // Undo and Redo differ only in which snapshot they pass and in the last flag given to
+            // UnStamp.
+            modified.UnStamp(oldLayer, x, y, true);
+        }
+
+        public void Redo()
+        {
+            modified.UnStamp(newLayer, x, y, false);
+        }
+
+        public Layer OldLayer { get { return oldLayer; } }
+        public Layer NewLayer { get { return newLayer; } }
+
+        public Undoer(int x, int y, Layer oldLayer, Layer newLayer, Layer modified)
+        {
+            this.x = x;
+            this.y = y;
+            this.oldLayer = oldLayer;
+            this.newLayer = newLayer;
+            this.modified = modified;
+        }
+    }
+}
