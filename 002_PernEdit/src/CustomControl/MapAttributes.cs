@@ -38,6 +38,13 @@ namespace PernEdit.CustomControl
                     map.PropertyChanged -= map_PropertyChanged;
                 }
 
+                // The map changes before the name box, whose TextChanged renames the held map.
+                if (map != value)
+                {
+                    map = value;
+                    RedrawLayerButtons();
+                }
+
                 if (value != null)
                 {
                     value.PropertyChanged += map_PropertyChanged;
@@ -46,12 +53,6 @@ namespace PernEdit.CustomControl
                 else
                 {
                     tbMapName.Text = "";
-                }
-
-                if (map != value)
-                {
-                    map = value;
-                    RedrawLayerButtons();
                 }
             }
         }

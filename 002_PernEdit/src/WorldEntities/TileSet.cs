@@ -390,7 +390,7 @@ namespace PernEdit.WorldEntities
 		public void Reload()
 		{
 			Bitmap newBitmap;
-			newBitmap = new Bitmap(Path.Combine(Editor.WorldDirectory + "\\", this.fileName));
+			newBitmap = new Bitmap(Path.Combine(Editor.WorldDirectory, this.fileName));
 			if ((this.tileGraphics.Height != this.TileHeight && this.tileGraphics.Width != newBitmap.Width)
 				|| (this.tileGraphics.Height > newBitmap.Height || this.tileGraphics.Width > newBitmap.Width))
 			{

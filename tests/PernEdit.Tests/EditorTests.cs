@@ -1,0 +1,184 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PernEdit.CustomControl;
+using PernEdit.WorldEntities;
+using Xunit;
+
+namespace PernEdit.Tests
+{
+    public class EditorTests : IDisposable
+    {
+        Editor editor = new Editor();
+
+        public void Dispose()
+        {
+            editor.Dispose();
+        }
+
+        static MouseEventArgs Mouse(MouseButtons button, Point at)
+        {
+            return new MouseEventArgs(button, 1, at.X, at.Y, 0);
+        }
+
+        /// <summary>
+        /// The point of the view's client area over the middle of tile x, y.
+        /// </summary>
+        static Point Over(SelectorBox box, int x, int y)
+        {
+            Point scroll = TestSetup.Get<Point>(box, "scroll");
+            return new Point(x * 8 + 4 - scroll.X, y * 8 + 4 - scroll.Y);
+        }
+
+        static void Drag(SelectorBox box, Point from, Point to, MouseButtons button)
+        {
+            TestSetup.Call(box, "OnMouseMove", Mouse(MouseButtons.None, from));
+            TestSetup.Call(box, "OnMouseDown", Mouse(button, from));
+            TestSetup.Call(box, "OnMouseMove", Mouse(MouseButtons.None, to));
+            TestSetup.Call(box, "OnMouseUp", Mouse(button, to));
+        }
+
+        void AddLayer()
+        {
+            PictureBox add = (PictureBox)TestSetup.Get<MapAttributes>(editor, "mapAttributes").Controls.Find("addPictureBox", true)[0];
+            TestSetup.Call(add, "OnClick", EventArgs.Empty);
+        }
+
+        [Fact]
+        public void StartOpensTheWindowWithAnEmptyWorld()
+        {
+            editor.Show();
+            Application.DoEvents();
+
+            Assert.Same(editor, Editor.Instance);
+            Assert.NotNull(editor.Config);
+            Map map = Assert.Single(editor.World.Maps);
+            Assert.Equal("Map 1", map.Name);
+            Assert.Empty(map.Layers);
+            Assert.Same(map, World.ActiveMap);
+            Assert.Same(map, TestSetup.Get<SelectorBox>(editor, "mapView").Map);
+        }
+
+        [Fact]
+        public void OptionsSurviveASaveAndANewStart()
+        {
+            string file = Path.Combine(editor.ApplicationDirectory, "config.xml");
+            try
+            {
+                editor.Config.GridColor = Color.FromArgb(10, 20, 30);
+                editor.Config.BoundingBoxColor = Color.FromArgb(128, 1, 2, 3);
+                editor.Config.DefaultTileSize = new Size(16, 24);
+                editor.Show();
+                editor.Close();
+                editor = new Editor();
+
+                Assert.Equal(Color.FromArgb(200, 10, 20, 30).ToArgb(), editor.Config.GridColor.ToArgb());
+                Assert.Equal(Color.FromArgb(128, 1, 2, 3).ToArgb(), editor.Config.BoundingBoxColor.ToArgb());
+                Assert.Equal(new Size(16, 24), editor.Config.DefaultTileSize);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AnAddedTilesetIsShownInThePaletteAndListed()
+        {
+            TileSet set = TestSetup.TileSet(Color.Red, Color.Blue);
+            editor.World.AddTileset(set);
+
+            Assert.Same(set, TestSetup.Get<SelectorBox>(editor, "palette").TileSet);
+            ComboBox list = (ComboBox)TestSetup.Get<TileSetAttributes>(editor, "tileSetAttributes").Controls["tileSetList"];
+            Assert.Same(set, Assert.Single(list.Items.Cast<object>()));
+        }
+
+        [Fact]
+        public void APaletteSelectionBecomesTheBrushAndStampsTheMapView()
+        {
+            editor.Show();
+            editor.World.AddTileset(TestSetup.TileSet(Color.Red, Color.Blue));
+            AddLayer();
+            SelectorBox palette = TestSetup.Get<SelectorBox>(editor, "palette");
+            SelectorBox mapView = TestSetup.Get<SelectorBox>(editor, "mapView");
+
+            Drag(palette, Over(palette, 0, 0), Over(palette, 1, 0), MouseButtons.Left);
+
+            TileBrush brush = World.ActiveBrush;
+            Assert.Same(brush, World.BrushStack[0]);
+            Assert.Equal(2, brush.BrushLayer.Width);
+
+            // A right click puts the map view into stamping; a left click stamps at the mouse.
+            TestSetup.Call(mapView, "OnMouseUp", Mouse(MouseButtons.Right, Over(mapView, 0, 0)));
+            TestSetup.Call(mapView, "OnMouseMove", Mouse(MouseButtons.None, Over(mapView, 3, 2)));
+            TestSetup.Call(mapView, "OnMouseUp", Mouse(MouseButtons.Left, Over(mapView, 3, 2)));
+
+            Layer layer = mapView.Layer;
+            Assert.Equal(new short[] { -1, 0, 1, -1 }, Enumerable.Range(2, 4).Select(x => layer.Tiles[x + 2 * layer.Width].index));
+        }
+
+        [Fact]
+        public void TheAddLayerButtonAddsALayerToTheActiveMap()
+        {
+            AddLayer();
+            Layer first = World.ActiveMap.Layers.Single();
+            Assert.Equal("Layer 1", first.Name);
+            Assert.Equal(new Size(32 * 8, 32 * 8), first.Size);
+            Assert.Same(first, TestSetup.Get<SelectorBox>(editor, "mapView").Layer);
+
+            first.Resize(4, 3);
+            AddLayer();
+            Assert.Equal(new[] { 4, 3 }, new[] { World.ActiveMap.Layers[1].Width, World.ActiveMap.Layers[1].Height });
+        }
+
+        [Fact]
+        public void ChoosingAnotherMapShowsIt()
+        {
+            ToolStripMenuItem mapMenu = TestSetup.Get<ToolStripMenuItem>(editor, "mapToolStripMenuItem");
+            TestSetup.Get<ToolStripMenuItem>(editor, "newMapToolStripMenuItem").PerformClick();
+            Assert.Equal("Map 2", World.ActiveMap.Name);
+
+            TestSetup.Call(editor, "mapToolStripMenuItem_DropDownOpening", mapMenu, EventArgs.Empty);
+            mapMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Map 1").PerformClick();
+
+            Map first = editor.World.Maps[0];
+            Assert.Same(first, World.ActiveMap);
+            Assert.Same(first, TestSetup.Get<SelectorBox>(editor, "mapView").Map);
+            Assert.Same(first, TestSetup.Get<MapAttributes>(editor, "mapAttributes").Map);
+            Assert.Equal(new[] { "Map 1", "Map 2" }, editor.World.Maps.Select(m => m.Name));
+        }
+
+        [Fact]
+        public void ASavedWorldOpensAgainWithItsImageFoundBesideIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            TestSetup.Tiles(Color.Red, Color.Blue).Save(Path.Combine(folder, "tiles.png"), ImageFormat.Png);
+            editor.World.AddTileset(new TileSet(Path.Combine(folder, "tiles.png"), "tiles", 8, 8));
+            AddLayer();
+            World.ActiveMap.ActiveLayer.Stamp(editor.World.TileSets[0].TileLayer, 1, 1, true);
+            editor.SaveWorld(Path.Combine(folder, "world.pew"));
+
+            string moved = folder + "-moved";
+            Directory.Move(folder, moved);
+            editor.OpenWorld(Path.Combine(moved, "world.pew"));
+
+            TileSet set = Assert.Single(editor.World.TileSets);
+            Assert.Equal(Color.Blue.ToArgb(), set.Tiles[1].GetPixel(0, 0).ToArgb());
+            Layer layer = Assert.Single(World.ActiveMap.Layers);
+            Assert.Equal(new short[] { 0, 1 }, new[] { layer.Tiles[1 + 32].index, layer.Tiles[2 + 32].index });
+            Assert.Same(set, TestSetup.Get<SelectorBox>(editor, "palette").TileSet);
+            Directory.Delete(moved, true);
+        }
+
+        [Fact]
+        public void PluginsFoundInThePluginsFolderAppearInTheirMenus()
+        {
+            Assert.Contains("Tume Map Editor File Importer", TestSetup.Get<ToolStripMenuItem>(editor, "importToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            Assert.Contains("Export To Bitmap", TestSetup.Get<ToolStripMenuItem>(editor, "exportToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+        }
+    }
+}
