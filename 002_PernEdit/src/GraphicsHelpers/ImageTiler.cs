@@ -141,7 +141,7 @@ namespace PernEdit.GraphicsHelpers
                 if (palette == null)
                 {
                     // Drawing every used tileset into one strip lets the octree quantizer see all
-                    // their colours together, and the palette is read from the strip bitmap's
+                    // their colours together, and the palette is read from the quantized strip's
                     // palette entries afterwards.
                     Bitmap palettizedBitmap = new Bitmap(width, height);
                     Graphics g = Graphics.FromImage(palettizedBitmap);
@@ -153,7 +153,7 @@ namespace PernEdit.GraphicsHelpers
                         width += set.BaseBitmap.Width;
                     }
                     g.Dispose();
-                    q.Quantize(palettizedBitmap);
+                    palettizedBitmap = q.Quantize(palettizedBitmap);
                     m_palette = palettizedBitmap.Palette.Entries;
                 }
                 else
