@@ -1,0 +1,304 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PernEdit.CustomControl;
+using PernEdit.WorldEntities;
+using Xunit;
+
+namespace PernEdit.Tests
+{
+    public class ControlsTests : IDisposable
+    {
+        Editor editor = new Editor();
+
+        public void Dispose()
+        {
+            editor.Dispose();
+        }
+
+        /// <summary>
+        /// Runs action and answers the first modal window it opens (ShowDialog and MessageBox
+        /// block, so from a timer). Whatever the answer leaves open is closed, so nothing hangs.
+        /// </summary>
+        static void Answering(Action<Form> answer, Action action)
+        {
+            Exception failure = null;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (open == null)
+                        return;
+                    timer.Stop();
+                    try { answer(open); }
+                    catch (Exception e) { failure = e; }
+                    if (open.Visible)
+                        open.Close();
+                };
+                timer.Start();
+                action();
+            }
+            if (failure != null)
+                throw failure;
+        }
+
+        static void SetNumbers(Form dialog, int width, int height)
+        {
+            ((NumericUpDown)dialog.Controls["widthNumericUpDown"]).Value = width;
+            ((NumericUpDown)dialog.Controls["heightNumericUpDown"]).Value = height;
+            ((Button)dialog.Controls["okButton"]).PerformClick();
+        }
+
+        static MouseEventArgs Mouse(MouseButtons button, Point at)
+        {
+            return new MouseEventArgs(button, 1, at.X, at.Y, 0);
+        }
+
+        /// <summary>
+        /// Presses the left button over pixel from (in layer coordinates), moves to to and lets go.
+        /// </summary>
+        static void Drag(SelectorBox box, Point from, Point to)
+        {
+            from.Offset(-box.Scroll.X, -box.Scroll.Y);
+            to.Offset(-box.Scroll.X, -box.Scroll.Y);
+            TestSetup.Call(box, "OnMouseMove", Mouse(MouseButtons.None, from));
+            TestSetup.Call(box, "OnMouseDown", Mouse(MouseButtons.Left, from));
+            TestSetup.Call(box, "OnMouseMove", Mouse(MouseButtons.None, to));
+            TestSetup.Call(box, "OnMouseUp", Mouse(MouseButtons.Left, to));
+        }
+
+        static Point Tile(int x, int y)
+        {
+            return new Point(x * 8 + 4, y * 8 + 4);
+        }
+
+        static void Click(SelectorBoxToolBar toolbar, string button)
+        {
+            toolbar.Items.Cast<ToolStripItem>().Single(i => i.Text == button).PerformClick();
+        }
+
+        /// <summary>
+        /// The map view over a 4 by 4 layer of 8 pixel tiles, with a brush of tile 1 of a
+        /// two-tile set active.
+        /// </summary>
+        SelectorBox MapViewWithLayer(out Layer layer)
+        {
+            editor.Show();
+            TileSet set = TestSetup.TileSet(Color.Red, Color.Blue);
+            editor.World.AddTileset(set);
+            layer = new Layer("paint", 4, 4, 8, 8);
+            World.ActiveMap.AddLayer(layer);
+            World.ActiveBrush = new TileBrush(set.TileLayer.GetLayer(1, 0, 1, 1));
+            SelectorBox view = TestSetup.Get<SelectorBox>(editor, "mapView");
+            Assert.Same(layer, view.Layer);
+            return view;
+        }
+
+        /// <summary>
+        /// The button the layers panel shows for layer.
+        /// </summary>
+        LayerButton LayerButtonOf(Layer layer)
+        {
+            MapAttributes panel = TestSetup.Get<MapAttributes>(editor, "mapAttributes");
+            return panel.Controls.Find("LayerButton", true).Cast<LayerButton>().Single(b => b.Controls["layerNameTextBox"].Text == layer.Name);
+        }
+
+        [Fact]
+        public void DroppingAnImageOnTheMapViewAddsATilesetCutToTheAnsweredSize()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "drop_" + Guid.NewGuid() + ".png");
+            using (Bitmap image = new Bitmap(32, 48))
+                image.Save(file, ImageFormat.Png);
+            SelectorBox view = TestSetup.Get<SelectorBox>(editor, "mapView");
+            editor.Show();
+            Size asked = Size.Empty;
+            Size answer = new Size(editor.Config.DefaultTileSize.Width * 2, editor.Config.DefaultTileSize.Height + 4);
+            try
+            {
+                DataObject data = new DataObject(DataFormats.FileDrop, new string[] { file });
+                Action drop = () => TestSetup.Call(view, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+                Answering(dialog => ((Button)dialog.Controls["cancelButton"]).PerformClick(), drop);
+                Assert.Empty(editor.World.TileSets);
+
+                Answering(dialog =>
+                {
+                    TileHeightWidth tileSize = Assert.IsType<TileHeightWidth>(dialog);
+                    asked = tileSize.TileSize;
+                    SetNumbers(dialog, answer.Width, answer.Height);
+                }, drop);
+
+                Assert.Equal(editor.Config.DefaultTileSize, asked);
+                TileSet set = Assert.Single(editor.World.TileSets);
+                Assert.Equal(answer, set.TileSize);
+                Assert.Equal(32 / answer.Width, set.Width);
+                Assert.Equal(48 / answer.Height, set.Height);
+                Assert.Equal(set.Width * set.Height, set.Tiles.Count);
+                Assert.Contains(set.TileLayer, World.ActiveMap.Layers);
+            }
+            finally
+            {
+                foreach (TileSet set in editor.World.TileSets)
+                    set.Dispose();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ToolbarModeButtonsSwitchBetweenSelectingStampingErasingAndRectangles()
+        {
+            Layer layer;
+            SelectorBox view = MapViewWithLayer(out layer);
+            SelectorBoxToolBar toolbar = view.Controls.OfType<SelectorBoxToolBar>().Single();
+            Assert.True(toolbar.SelectMode);
+
+            Click(toolbar, "Stamp");
+            Assert.True(toolbar.StampMode && !toolbar.SelectMode && !toolbar.EraseMode && !toolbar.RectangleMode);
+            Drag(view, Tile(2, 1), Tile(2, 1));
+            Assert.Equal(World.ActiveBrush.BrushLayer.Tiles[0].index, layer.Tiles[1 * 4 + 2].index);
+
+            Click(toolbar, "Select");
+            bool selected = false;
+            view.SelectionMade += delegate { selected = true; };
+            Drag(view, Tile(1, 1), Tile(2, 1));
+            Assert.True(selected);
+            Assert.Equal(new Size(2, 1), new Size(view.Brush.BrushLayer.Width, view.Brush.BrushLayer.Height));
+            Assert.Equal(layer.Tiles[1 * 4 + 2].index, view.Brush.BrushLayer.Tiles[1].index);
+            // A selection turns straight to stamping it.
+            Assert.True(toolbar.StampMode && !toolbar.SelectMode);
+
+            Click(toolbar, "Erase");
+            Assert.True(toolbar.EraseMode && !toolbar.StampMode);
+            Drag(view, Tile(2, 1), Tile(2, 1));
+            Assert.True(layer.Tiles[1 * 4 + 2].index < 0);
+
+            Click(toolbar, "Rectangle");
+            Assert.True(toolbar.RectangleMode && !toolbar.EraseMode);
+            Drag(view, new Point(3, 5), new Point(20, 30));
+            Assert.Equal(new Rectangle(3, 5, 20 - 3 + 1, 30 - 5 + 1), Assert.Single(World.ActiveMap.Rectangles));
+        }
+
+        [Fact]
+        public void ToolbarUndoAndRedoTakeBackAndReplayAStamp()
+        {
+            Layer layer;
+            SelectorBox view = MapViewWithLayer(out layer);
+            SelectorBoxToolBar toolbar = view.Controls.OfType<SelectorBoxToolBar>().Single();
+            Click(toolbar, "Stamp");
+            Drag(view, Tile(3, 3), Tile(3, 3));
+            short stamped = layer.Tiles[15].index;
+            Assert.Equal(World.ActiveBrush.BrushLayer.Tiles[0].index, stamped);
+
+            Click(toolbar, "Undo");
+            Assert.True(layer.Tiles[15].index < 0);
+            Click(toolbar, "Redo");
+            Assert.Equal(stamped, layer.Tiles[15].index);
+        }
+
+        [Fact]
+        public void TheResizeDialogResizesTheLayerKeepingItsTiles()
+        {
+            Layer layer;
+            MapViewWithLayer(out layer);
+            layer.Tiles[0].index = 1;
+            LayerButton button = LayerButtonOf(layer);
+            int width = 0, height = 0;
+            Answering(dialog =>
+            {
+                Assert.IsType<frmLayerResize>(dialog);
+                width = (int)((NumericUpDown)dialog.Controls["widthNumericUpDown"]).Value;
+                height = (int)((NumericUpDown)dialog.Controls["heightNumericUpDown"]).Value;
+                SetNumbers(dialog, 6, 2);
+            }, () => TestSetup.Call(button.Controls["resizeButton"], "OnClick", EventArgs.Empty));
+
+            Assert.Equal(new Size(4, 4), new Size(width, height));
+            Assert.Equal(new Size(6, 2), new Size(layer.Width, layer.Height));
+            Assert.Equal(6 * 2, layer.Tiles.Length);
+            Assert.Equal(1, layer.Tiles[0].index);
+        }
+
+        [Fact]
+        public void TheAlphaSliderSetsTheLayerAlphaAndTheIndicator()
+        {
+            Layer layer;
+            MapViewWithLayer(out layer);
+            LayerButton button = LayerButtonOf(layer);
+            Slider slider = (Slider)button.Controls["alphaSlider"];
+            TranspernancyIndicator indicator = (TranspernancyIndicator)button.Controls["transpernancyIndicator1"];
+            Assert.Equal(layer.Alpha, indicator.Alpha);
+
+            TestSetup.Call(slider, "OnMouseClick", Mouse(MouseButtons.Left, new Point(slider.Width / 4, 5)));
+
+            Assert.NotEqual(1.0f, layer.Alpha);
+            Assert.Equal(slider.Value / 100.0f, layer.Alpha);
+            Assert.Equal(layer.Alpha, indicator.Alpha);
+            // The indicator shows its colour at that alpha over the first checker colour.
+            using (Bitmap shot = new Bitmap(indicator.Width, indicator.Height))
+            {
+                indicator.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                Color seen = shot.GetPixel(1, 1);
+                Color fore = indicator.ForgroundColor, back = indicator.BackgroundColorOne;
+                Assert.InRange(seen.R, (int)(back.R + (fore.R - back.R) * layer.Alpha) - 3, (int)(back.R + (fore.R - back.R) * layer.Alpha) + 3);
+                Assert.InRange(seen.B, (int)(back.B + (fore.B - back.B) * layer.Alpha) - 3, (int)(back.B + (fore.B - back.B) * layer.Alpha) + 3);
+            }
+        }
+
+        [Fact]
+        public void NewAttributeRefusesAnEmptyNameAndAddsALineOtherwise()
+        {
+            AttributeEditor attributes = new AttributeEditor();
+            Control lines = attributes.Controls["m_controlPanel"];
+            Control newLine = attributes.Controls["m_newAttributeLine"];
+            Button newButton = (Button)attributes.Controls["m_newButton"];
+            bool warned = false;
+
+            Answering(box => warned = true, newButton.PerformClick);
+            Assert.True(warned);
+            Assert.Empty(lines.Controls);
+
+            newLine.Controls["m_nameTextBox"].Text = "speed";
+            newButton.PerformClick();
+            AttributeEditorLine line = Assert.IsType<AttributeEditorLine>(Assert.Single(lines.Controls.Cast<Control>()));
+            Assert.Equal("speed", line.Attribute.Name);
+        }
+
+        [Fact]
+        public void AttributeLineRefusesATypeTheValueDoesNotFit()
+        {
+            var cases = new[]
+            {
+                new { Value = "42", Type = "Int", Fits = true },
+                new { Value = "4.5", Type = "Int", Fits = false },
+                new { Value = "40000", Type = "Int", Fits = true },
+                new { Value = "40000", Type = "ShortInt", Fits = false },
+                new { Value = "-12", Type = "ShortInt", Fits = true },
+                new { Value = "a", Type = "Char", Fits = true },
+                new { Value = "ab", Type = "Char", Fits = false },
+                new { Value = "", Type = "Char", Fits = false },
+                new { Value = (2.5f).ToString(), Type = "Float", Fits = true },
+                new { Value = "x", Type = "Float", Fits = false },
+                new { Value = "any words", Type = "Text", Fits = true },
+                new { Value = "red", Type = "Color", Fits = true },
+                new { Value = "", Type = "Script", Fits = true },
+            };
+            foreach (var c in cases)
+            {
+                CustomAttribute attribute = new CustomAttribute();
+                attribute.Type = AttributeType.String;
+                attribute.Value = c.Value;
+                AttributeEditorLine line = new AttributeEditorLine(attribute);
+                ComboBox types = (ComboBox)line.Controls["m_typeDropDown"];
+
+                types.SelectedItem = c.Type;
+
+                Assert.Equal(c.Fits ? c.Type : "String", attribute.TypeString);
+                Assert.Equal(c.Fits ? c.Value : "", attribute.Value);
+                Assert.Equal(attribute.TypeString, types.SelectedItem);
+            }
+        }
+    }
+}
