@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using PernEdit.CustomControl;
 using PernEdit.WorldEntities;
@@ -179,6 +180,61 @@ namespace PernEdit.Tests
         {
             Assert.Contains("Tume Map Editor File Importer", TestSetup.Get<ToolStripMenuItem>(editor, "importToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             Assert.Contains("Export To Bitmap", TestSetup.Get<ToolStripMenuItem>(editor, "exportToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+        }
+
+        [Fact]
+        public void ATilesetReloadsWhenItsFileChanges()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            TestSetup.Tiles(Color.Red, Color.Blue).Save(file, ImageFormat.Png);
+            TileSet set = new TileSet(file, "tiles", 8, 8);
+            editor.World.AddTileset(set);
+
+            TestSetup.Tiles(Color.Green, Color.Blue).Save(file, ImageFormat.Png);
+            for (int i = 0; i < 100 && set.Tiles[0].GetPixel(0, 0).ToArgb() != Color.Green.ToArgb(); i++)
+                Thread.Sleep(50);
+
+            Assert.Equal(Color.Green.ToArgb(), set.Tiles[0].GetPixel(0, 0).ToArgb());
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void BrushStackListsTheSelectionsAndAClickMakesOneActive()
+        {
+            editor.Show();
+            editor.World.AddTileset(TestSetup.TileSet(Color.Red, Color.Blue));
+            SelectorBox palette = TestSetup.Get<SelectorBox>(editor, "palette");
+            Drag(palette, Over(palette, 0, 0), Over(palette, 0, 0), MouseButtons.Left);
+            TileBrush first = World.ActiveBrush;
+            Drag(palette, Over(palette, 1, 0), Over(palette, 1, 0), MouseButtons.Left);
+
+            BrushStack stack = TestSetup.Get<BrushStack>(editor, "brushStack");
+            PictureBox[] buttons = stack.Controls.Find("m_buttonPanel", true)[0].Controls.Cast<PictureBox>().ToArray();
+            Assert.Equal(new[] { World.ActiveBrush, first }, buttons.Take(2).Select(b => b.Tag));
+            TestSetup.Call(buttons[1], "OnClick", EventArgs.Empty);
+            Assert.Same(first, World.ActiveBrush);
+        }
+
+        [Fact]
+        public void LayerAttributesFollowsAndEditsTheActiveLayer()
+        {
+            AddLayer();
+            AddLayer();
+            LayerAttributes panel = TestSetup.Get<LayerAttributes>(editor, "layerAttributes");
+            Layer first = World.ActiveMap.Layers[0];
+            Assert.Same(first, panel.Layer);
+
+            LayerButton second = TestSetup.Get<MapAttributes>(editor, "mapAttributes").Controls.Find("layerButtonPanel", true)[0].Controls.Cast<LayerButton>().Last();
+            TestSetup.Call(second, "OnMouseClick", Mouse(MouseButtons.Left, new Point(1, 1)));
+            Layer layer = World.ActiveMap.Layers[1];
+            Assert.Same(layer, panel.Layer);
+            Assert.Same(layer, TestSetup.Get<SelectorBox>(editor, "mapView").Layer);
+
+            panel.Controls.Find("tbName", true)[0].Text = "Ground";
+            TestSetup.Call(panel.Controls.Find("btnLock", true)[0], "OnClick", EventArgs.Empty);
+            Assert.Equal("Ground", layer.Name);
+            Assert.True(layer.Locked);
+            Assert.Equal("Locked", panel.Controls.Find("lblLocked", true)[0].Text);
         }
     }
 }
