@@ -19,34 +19,6 @@ namespace PernEdit.Tests
             editor.Dispose();
         }
 
-        /// <summary>
-        /// Runs action and answers the first modal window it opens (ShowDialog and MessageBox
-        /// block, so from a timer). Whatever the answer leaves open is closed, so nothing hangs.
-        /// </summary>
-        static void Answering(Action<Form> answer, Action action)
-        {
-            Exception failure = null;
-            using (Timer timer = new Timer())
-            {
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (open == null)
-                        return;
-                    timer.Stop();
-                    try { answer(open); }
-                    catch (Exception e) { failure = e; }
-                    if (open.Visible)
-                        open.Close();
-                };
-                timer.Start();
-                action();
-            }
-            if (failure != null)
-                throw failure;
-        }
-
         static void SetNumbers(Form dialog, int width, int height)
         {
             ((NumericUpDown)dialog.Controls["widthNumericUpDown"]).Value = width;
@@ -122,10 +94,10 @@ namespace PernEdit.Tests
             {
                 DataObject data = new DataObject(DataFormats.FileDrop, new string[] { file });
                 Action drop = () => TestSetup.Call(view, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
-                Answering(dialog => ((Button)dialog.Controls["cancelButton"]).PerformClick(), drop);
+                TestSetup.Answering(dialog => ((Button)dialog.Controls["cancelButton"]).PerformClick(), drop);
                 Assert.Empty(editor.World.TileSets);
 
-                Answering(dialog =>
+                TestSetup.Answering(dialog =>
                 {
                     TileHeightWidth tileSize = Assert.IsType<TileHeightWidth>(dialog);
                     asked = tileSize.TileSize;
@@ -207,7 +179,7 @@ namespace PernEdit.Tests
             layer.Tiles[0].index = 1;
             LayerButton button = LayerButtonOf(layer);
             int width = 0, height = 0;
-            Answering(dialog =>
+            TestSetup.Answering(dialog =>
             {
                 Assert.IsType<frmLayerResize>(dialog);
                 width = (int)((NumericUpDown)dialog.Controls["widthNumericUpDown"]).Value;
@@ -256,7 +228,7 @@ namespace PernEdit.Tests
             Button newButton = (Button)attributes.Controls["m_newButton"];
             bool warned = false;
 
-            Answering(box => warned = true, newButton.PerformClick);
+            TestSetup.Answering(box => warned = true, newButton.PerformClick);
             Assert.True(warned);
             Assert.Empty(lines.Controls);
 

@@ -236,5 +236,20 @@ namespace PernEdit.Tests
             Assert.True(layer.Locked);
             Assert.Equal("Locked", panel.Controls.Find("lblLocked", true)[0].Text);
         }
+
+        [Fact]
+        public void TileSetAttributesSetsTheChosenTransparentColour()
+        {
+            editor.Show();
+            TileSet set = TestSetup.TileSet(Color.Red);
+            editor.World.AddTileset(set);
+            TileSetAttributes panel = TestSetup.Get<TileSetAttributes>(editor, "tileSetAttributes");
+            TestSetup.Get<ColorDialog>(panel, "colorDialogTileSetAlpha").Color = Color.Lime;
+
+            TestSetup.Answering(dialog => { }, () => TestSetup.Call(panel.Controls["panelTileSetAlphaColor"], "OnClick", EventArgs.Empty));
+
+            Assert.Equal(Color.Lime.ToArgb(), set.TransparentColor.Value.ToArgb());
+            Assert.Equal(Color.Lime.ToArgb(), panel.Controls["panelTileSetAlphaColor"].BackColor.ToArgb());
+        }
     }
 }

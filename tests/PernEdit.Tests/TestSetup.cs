@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
 using System.Reflection;
 using PernEdit.WorldEntities;
 using Xunit;
@@ -40,6 +43,34 @@ namespace PernEdit.Tests
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, Any).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Runs action and answers the first modal window it opens (ShowDialog and MessageBox
+        /// block, so from a timer). Whatever the answer leaves open is closed, so nothing hangs.
+        /// </summary>
+        public static void Answering(Action<Form> answer, Action action)
+        {
+            Exception failure = null;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (open == null)
+                        return;
+                    timer.Stop();
+                    try { answer(open); }
+                    catch (Exception e) { failure = e; }
+                    if (open.Visible)
+                        open.Close();
+                };
+                timer.Start();
+                action();
+            }
+            if (failure != null)
+                throw failure;
         }
     }
 }
