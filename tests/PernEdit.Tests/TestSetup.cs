@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -46,28 +47,39 @@ namespace PernEdit.Tests
         }
 
         /// <summary>
-        /// Runs action and answers the first modal window it opens (ShowDialog and MessageBox
-        /// block, so from a timer). Whatever the answer leaves open is closed, so nothing hangs.
+        /// Runs show, which opens modal dialogs, while a timer hands each modal form that opens to
+        /// answer once it has been open a moment. A form that the answer leaves open, or that is
+        /// still open five seconds later, is closed, so no test waits on a dialog; a failed answer
+        /// fails the test.
         /// </summary>
-        public static void Answering(Action<Form> answer, Action action)
+        public static void Answering(Action<Form> answer, Action show)
         {
+            Dictionary<Form, int> seen = new Dictionary<Form, int>();
             Exception failure = null;
             using (Timer timer = new Timer())
             {
-                timer.Interval = 50;
+                timer.Interval = 100;
                 timer.Tick += delegate
                 {
-                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (open == null)
-                        return;
-                    timer.Stop();
-                    try { answer(open); }
-                    catch (Exception e) { failure = e; }
-                    if (open.Visible)
-                        open.Close();
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        int ticks;
+                        seen.TryGetValue(form, out ticks);
+                        seen[form] = ++ticks;
+                        if (ticks == 3)
+                            form.BeginInvoke((Action)delegate
+                            {
+                                try { answer(form); }
+                                catch (Exception e) { failure = failure ?? e; }
+                                if (form.Visible)
+                                    form.Close();
+                            });
+                        else if (ticks == 50)
+                            form.Close();
+                    }
                 };
                 timer.Start();
-                action();
+                show();
             }
             if (failure != null)
                 throw failure;

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using PernEdit;
 using PernEdit.Plugin;
-using PernEdit.GameEntities;
 using PernEdit.WorldEntities;
-using PernEdit.Forms;
 
 namespace Default
 {

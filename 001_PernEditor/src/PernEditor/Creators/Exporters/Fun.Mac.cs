@@ -3,14 +3,13 @@ using System.CodeDom.Compiler;
 using System.Windows.Forms;
 using PernEdit.Plugin;
 using PernEdit;
-using PernEdit.CollectiveUtilities;
 using System.Drawing;
 
 namespace PernEditor.Creators.Exporters {
     public class BitmapExporter : IExportPlugin {
         public void Export(object objToExport) {
             if(objToExport != null && objToExport is Editor) {
-                frmBitmapExport form = new frmBitmapExport(objToExport as Editor);
+                frmGitExporter form = new frmGitExporter(objToExport as Editor);
                 form.ShowDialog();
             }
         }

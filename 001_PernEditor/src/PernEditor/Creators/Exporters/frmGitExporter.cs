@@ -93,7 +93,7 @@ namespace PernEditor.Creators.Exporters
                         if(Editor.Instance.World.TileSets[0].TransparentColor.HasValue)
                             transparencyColor = Editor.Instance.World.TileSets[0].TransparentColor.Value;
                     }
-                    string transparencyArgument = string.Format("-gT{0:X2}{1:X2}{2:X2} ", transparencyColor.R, transparencyColor.G, transparencyColor.B);
+                    string transparencyArgument = string.Format(" -gT{0:X2}{1:X2}{2:X2} ", transparencyColor.R, transparencyColor.G, transparencyColor.B);
                     mapCompression = compressionArguments[0,mapCompressionCombo.SelectedIndex];
                     tileCompression = compressionArguments[1,tileCompressionCombo.SelectedIndex];
                     palCompression = compressionArguments[2,palCompressionCombo.SelectedIndex];
@@ -132,7 +132,7 @@ namespace PernEditor.Creators.Exporters
                             {
                                 bitmap = paletteQuantizer.Quantize(bitmap);
                             }
-                            bitmap.Save(folderPath + "\\" + filename, ImageFormat.Bmp);
+                            bitmap.Save(Path.Combine(folderPath, filename), ImageFormat.Bmp);
                             paletteArguments += "\"" + folderPath + '\\' + filename + "\" ";
 
                         }
@@ -159,14 +159,14 @@ namespace PernEditor.Creators.Exporters
                                     if (File.Exists(files[i])) File.Delete(files[i]);
                                 }
                             }
-                            if (File.Exists(folderPath + '\\' + "temp.bmp ")) File.Delete(folderPath + '\\' + "temp.bmp ");
+                            if (File.Exists(folderPath + '\\' + "temp.bmp")) File.Delete(folderPath + '\\' + "temp.bmp");
                         }
                     }
                     else 
                     {
                         Layer layer = ddLayer.SelectedItem as Layer;
                         Bitmap bitmap = layer.GetBitmap();
-                        bitmap.Save(folderPath + "\\" + layer.Name + ".bmp", ImageFormat.Bmp);
+                        bitmap.Save(Path.Combine(folderPath, layer.Name + ".bmp"), ImageFormat.Bmp);
                         
                     }
 

@@ -55,6 +55,7 @@ namespace PernEditor.Creators.Exporters {
             this.saveButton.TabIndex = 3;
             this.saveButton.Text = "Save  Script";
             this.saveButton.UseVisualStyleBackColor = true;
+            this.saveButton.Click += new System.EventHandler(this.saveButton_Click);
             // 
             // openButton
             // 
@@ -64,6 +65,7 @@ namespace PernEditor.Creators.Exporters {
             this.openButton.TabIndex = 4;
             this.openButton.Text = "Open";
             this.openButton.UseVisualStyleBackColor = true;
+            this.openButton.Click += new System.EventHandler(this.openButton_Click);
             // 
             // label1
             // 

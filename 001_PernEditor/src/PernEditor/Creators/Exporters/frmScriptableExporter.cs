@@ -80,5 +80,32 @@ namespace PernEditor.Creators.Exporters {
                 }
             }
         }
+
+        private static readonly string[] scriptFiles = { "CreateHeader.cst", "OutputData.cst", "Compression.cst", "FormatTile.cst", "Events.cst" };
+
+        private Control[] ScriptBoxes() {
+            return new Control[] { headerSourceTB, outputDataSourceTB, compressionSourceTB, formatTileSourceTB, eventsSourceTB };
+        }
+
+        private void saveButton_Click(object sender, EventArgs e) {
+            frmInput input = new frmInput();
+            if(input.ShowDialog() != DialogResult.OK)
+                return;
+            string folder = Editor.GetPathFromRelative(Path.Combine("ExportScripts", input.FormName));
+            Directory.CreateDirectory(folder);
+            Control[] boxes = ScriptBoxes();
+            for(int i = 0; i < scriptFiles.Length; i++)
+                File.WriteAllText(Path.Combine(folder, scriptFiles[i]), boxes[i].Text);
+        }
+
+        private void openButton_Click(object sender, EventArgs e) {
+            FolderBrowserDialog dialog = new FolderBrowserDialog();
+            dialog.SelectedPath = Editor.GetPathFromRelative("ExportScripts");
+            if(dialog.ShowDialog() != DialogResult.OK)
+                return;
+            Control[] boxes = ScriptBoxes();
+            for(int i = 0; i < scriptFiles.Length; i++)
+                boxes[i].Text = File.ReadAllText(Path.Combine(dialog.SelectedPath, scriptFiles[i]));
+        }
     }
 }
