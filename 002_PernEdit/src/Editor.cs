@@ -73,6 +73,9 @@ namespace PernEdit
                 }
                 if (world.Maps.Count > 0)
                     World.ActiveMap = world.Maps[0];
+                // Brushes hold tiles of the last world's tilesets.
+                World.BrushStack.Clear();
+                World.ActiveBrush = null;
             }
         }
 

@@ -163,6 +163,7 @@ namespace PernEdit.Tests
             World.ActiveMap.ActiveLayer.Stamp(editor.World.TileSets[0].TileLayer, 1, 1, true);
             editor.SaveWorld(Path.Combine(folder, "world.pew"));
 
+            World.BrushStack.Add(new TileBrush(editor.World.TileSets[0].TileLayer));
             string moved = folder + "-moved";
             Directory.Move(folder, moved);
             editor.OpenWorld(Path.Combine(moved, "world.pew"));
@@ -172,6 +173,7 @@ namespace PernEdit.Tests
             Layer layer = Assert.Single(World.ActiveMap.Layers);
             Assert.Equal(new short[] { 0, 1 }, new[] { layer.Tiles[1 + 32].index, layer.Tiles[2 + 32].index });
             Assert.Same(set, TestSetup.Get<SelectorBox>(editor, "palette").TileSet);
+            Assert.Empty(World.BrushStack);
             Directory.Delete(moved, true);
         }
 
