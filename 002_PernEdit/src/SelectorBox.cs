@@ -269,9 +269,9 @@ namespace PernEdit
             get { return layer; }
             set
             {
+                layer = value;
                 if (value != null)
                 {
-                    layer = value;
                     tileSize = layer.TileSize;
                     if (Map != null)
                     {

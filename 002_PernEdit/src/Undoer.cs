@@ -13,24 +13,25 @@ namespace PernEdit
         private Layer oldLayer;
         private Layer newLayer;
         private Layer modified;
+        private bool stampEmptyTiles;
 
         public void Undo()
         {
-            // Undo and Redo differ only in which snapshot they pass and in the last flag given to
-            // UnStamp.
+            // Undo writes back every cell; Redo skips empty cells unless the stamp wrote them.
             modified.UnStamp(oldLayer, x, y, true);
         }
 
         public void Redo()
         {
-            modified.UnStamp(newLayer, x, y, false);
+            modified.UnStamp(newLayer, x, y, stampEmptyTiles);
         }
 
         public Layer OldLayer { get { return oldLayer; } }
         public Layer NewLayer { get { return newLayer; } }
 
-        public Undoer(int x, int y, Layer oldLayer, Layer newLayer, Layer modified)
+        public Undoer(int x, int y, Layer oldLayer, Layer newLayer, Layer modified, bool stampEmptyTiles)
         {
+            this.stampEmptyTiles = stampEmptyTiles;
             this.x = x;
             this.y = y;
             this.oldLayer = oldLayer;

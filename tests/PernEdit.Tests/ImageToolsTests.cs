@@ -137,15 +137,15 @@ namespace PernEdit.Tests
         public void CompareTileMatchesTilesUnderEachFlip()
         {
             ImageTiler tiler = new ImageTiler(false);
-            byte[] tile = { 1, 2, 3, 4 };
+            // An 8 by 8 tile, one byte a pixel, with no symmetry, and its mirrors.
+            byte[] tile = Enumerable.Range(0, 64).Select(i => (byte)i).ToArray();
+            Func<Func<int, int, int>, byte[]> mirror = at => Enumerable.Range(0, 64).Select(i => tile[at(i % 8, i / 8)]).ToArray();
+            byte[] h = mirror((x, y) => 7 - x + y * 8), v = mirror((x, y) => x + (7 - y) * 8), hv = mirror((x, y) => 7 - x + (7 - y) * 8);
 
             Assert.True(tiler.CompareTile(tile, (byte[])tile.Clone(), false, false));
-            Assert.False(tiler.CompareTile(tile, new byte[] { 1, 2, 3, 5 }, false, false));
-            // The flipped paths read the tile size from m_size, which nothing sets, so they
-            // compare no pixels; only tiles that are true mirrors are checked under them.
-            Assert.True(tiler.CompareTile(tile, new byte[] { 2, 1, 4, 3 }, true, false));
-            Assert.True(tiler.CompareTile(tile, new byte[] { 3, 4, 1, 2 }, false, true));
-            Assert.True(tiler.CompareTile(tile, new byte[] { 4, 3, 2, 1 }, true, true));
+            Assert.False(tiler.CompareTile(tile, h, false, false));
+            Assert.Equal(new[] { true, true, true }, new[] { tiler.CompareTile(tile, h, true, false), tiler.CompareTile(tile, v, false, true), tiler.CompareTile(tile, hv, true, true) });
+            Assert.Equal(new[] { false, false, false }, new[] { tiler.CompareTile(tile, v, true, false), tiler.CompareTile(tile, hv, false, true), tiler.CompareTile(tile, tile, true, true) });
         }
 
         [Fact]

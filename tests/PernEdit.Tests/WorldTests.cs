@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using PernEdit.WorldEntities;
 using Xunit;
@@ -43,6 +44,51 @@ namespace PernEdit.Tests
             layer.Undo();
             Assert.Equal(new short[] { 0, 1, 0, 1, -1 }, Row(layer, 1));
             Assert.Equal(new short[] { 0, 1, 0, 1, 0 }, Row(layer, 0));
+        }
+
+        [Fact]
+        public void TilesFlippedOnEitherAxisRenderMirrored()
+        {
+            Bitmap picture = TestSetup.Tiles(Color.Blue);
+            picture.SetPixel(0, 0, Color.Red);
+            TileSet set = new TileSet();
+            set.Init(picture, "set", 8, 8);
+            editor.World.AddTileset(set);
+            Layer layer = new Layer("flips", 3, 1, 8, 8);
+            for (short i = 0; i < 3; i++)
+            {
+                layer.Tiles[i].index = 0;
+                layer.Tiles[i].hflip = i != 1;
+                layer.Tiles[i].vflip = i != 0;
+            }
+
+            Bitmap shown = layer.GetBitmap();
+            Assert.Equal(new[] { Color.Red, Color.Red, Color.Red }.Select(c => c.ToArgb()),
+                new[] { shown.GetPixel(7, 0), shown.GetPixel(8, 7), shown.GetPixel(16 + 7, 7) }.Select(c => c.ToArgb()));
+            Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+        }
+
+        [Fact]
+        public void RemovedAndShrunkLayersLeaveTheMapPicture()
+        {
+            TileSet set = TestSetup.TileSet(Color.Red);
+            editor.World.AddTileset(set);
+            Map map = editor.World.Maps[0];
+            Layer bottom = new Layer("bottom", 3, 1, 8, 8), top = new Layer("top", 3, 1, 8, 8);
+            map.AddLayer(bottom);
+            map.AddLayer(top);
+            bottom.Stamp(set.TileLayer, 2, 0, true);
+            top.Stamp(set.TileLayer, 0, 0, true);
+            Func<int, int> alphaOfTile = x => map.GetBitmap(0, 0, 24, 8).GetPixel(x * 8 + 4, 4).A;
+            Assert.Equal(new[] { 255, 0, 255 }, new[] { 0, 1, 2 }.Select(alphaOfTile));
+
+            string raised = null;
+            bottom.PropertyChanged += (sender, e) => raised = e.PropertyName;
+            bottom.Resize(2, 1);
+            Assert.Equal("Size", raised);
+            Assert.Equal(0, alphaOfTile(2));
+            map.RemoveLayer(top);
+            Assert.Equal(0, alphaOfTile(0));
         }
 
         [Fact]
@@ -101,6 +147,8 @@ namespace PernEdit.Tests
                 layer.Stamp(sets[i].TileLayer, i, 0, true);
 
             sets[1].Dispose();
+            Assert.Equal(sets.Where(set => set != sets[1]), world.TileSets);
+            Assert.Equal(Color.Blue.ToArgb(), layer.GetBitmap().GetPixel(2 * 8, 0).ToArgb());
 
             Assert.Equal(new short[] { 0, -1, 0 }, Row(layer, 0));
             Assert.Equal(new short[] { 0, 0, 1 }, Array.ConvertAll(layer.Tiles, t => t.tileSetID));

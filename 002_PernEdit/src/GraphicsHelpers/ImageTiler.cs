@@ -19,7 +19,7 @@ namespace PernEdit.GraphicsHelpers
     {
         /// <summary>
         /// CompareTile's flipped paths index the byte arrays by m_size, row-major with one byte per
-        /// pixel, so they rely on it matching the tile dimensions.
+        /// pixel: the 8x8 tiles that GetTilesetData writes.
         /// </summary>
         System.Drawing.Size m_size;
         List<byte[]> m_tiles = new List<byte[]>();
@@ -39,6 +39,7 @@ namespace PernEdit.GraphicsHelpers
             // looks up the tileset of every entry, this one included.
             m_uniqueTiles.Add(Tile.Empty);
             m_reduce = reduce;
+            m_size = new Size(8, 8);
         }
 
         /// <summary>

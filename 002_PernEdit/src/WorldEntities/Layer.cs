@@ -369,11 +369,11 @@ namespace PernEdit.WorldEntities
                         TileSet tileSet = Editor.Instance.World.TileSets[t.tileSetID];
                         if (t.hflip || t.vflip)
                         {
-                            // Flipping a new Bitmap built from the tile leaves the tile set's own
-                            // image as it was. Both flags give a 180-degree rotation, which equals
+                            // Flipping a clone of the tile leaves the tile set's own image as it
+                            // was. Both flags give a 180-degree rotation, which equals
                             // mirroring on both axes; vertical alone uses Rotate180FlipX, which
                             // equals a vertical mirror.
-                            Bitmap flipTile = new Bitmap(tileSet.Tiles[t.index]);
+                            Bitmap flipTile = (Bitmap)tileSet.Tiles[t.index].Clone();
                             if (t.vflip && t.hflip)
                                 flipTile.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             else if (t.hflip)
@@ -567,7 +567,7 @@ namespace PernEdit.WorldEntities
             // The undo entry uses the clipped or shifted position, so it refers to the cells
             // actually written.
             if (updateUndo)
-                UndoPush(new Undoer(x, y, oldLayer, newLayer, this));
+                UndoPush(new Undoer(x, y, oldLayer, newLayer, this, stampEmptyTiles));
         }
         public void Stamp(Layer fromLayer, int x, int y, bool clip, bool updateUndo)
         {
@@ -618,12 +618,13 @@ namespace PernEdit.WorldEntities
             // clipping and no undo; the offsets move old tiles right or down.
             Layer resizedLayer = new Layer("temp", width, height, tileWidth, tileHeight);
             resizedLayer.Stamp(this, offsetX, offsetY, true, false);
-            // The new dimensions are stored right after the tiles are swapped in, and no property
+            // The new dimensions are stored right after the tiles are swapped in, and the size
             // change is raised.
             tiles = resizedLayer.tiles;
             this.width = width;
             this.height = height;
-            rerenderBitmap = true;
+            RerenderBitmap = true;
+            UpdatedProperty("Size");
         }
         #endregion
         #region Get Sub Layer

@@ -502,6 +502,7 @@ namespace PernEdit.WorldEntities
 				else
 					activeLayer = null;
 			UpdatedProperty("LayerDeleted");
+			changed = true;
 			if (RedrawNeededEvent != null)
 				RedrawNeededEvent(this, null);
 		}

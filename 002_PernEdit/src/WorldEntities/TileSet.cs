@@ -454,6 +454,7 @@ namespace PernEdit.WorldEntities
 					}
 				}
 			}
+			Editor.Instance.World.TileSets.Remove(this);
             if (Disposing != null)
                 Disposing(this, null);
 		}
