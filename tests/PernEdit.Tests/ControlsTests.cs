@@ -114,7 +114,7 @@ namespace PernEdit.Tests
             }
             finally
             {
-                foreach (TileSet set in editor.World.TileSets)
+                foreach (TileSet set in editor.World.TileSets.ToArray())
                     set.Dispose();
                 File.Delete(file);
             }
@@ -169,6 +169,28 @@ namespace PernEdit.Tests
             Assert.True(layer.Tiles[15].index < 0);
             Click(toolbar, "Redo");
             Assert.Equal(stamped, layer.Tiles[15].index);
+
+            // An erase is a stamp of empty cells, and Redo empties them again.
+            Click(toolbar, "Erase");
+            Drag(view, Tile(3, 3), Tile(3, 3));
+            Click(toolbar, "Undo");
+            Assert.Equal(stamped, layer.Tiles[15].index);
+            Click(toolbar, "Redo");
+            Assert.True(layer.Tiles[15].index < 0);
+        }
+
+        [Fact]
+        public void AStampOnAMapWithNoLayersChangesNoOtherMap()
+        {
+            Layer layer;
+            SelectorBox view = MapViewWithLayer(out layer);
+            TestSetup.Get<ToolStripMenuItem>(editor, "newMapToolStripMenuItem").PerformClick();
+            Click(view.Controls.OfType<SelectorBoxToolBar>().Single(), "Stamp");
+            Drag(view, Tile(1, 1), Tile(1, 1));
+            view.Refresh();
+
+            Assert.All(layer.Tiles, t => Assert.True(t.index < 0));
+            Assert.Null(view.Layer);
         }
 
         [Fact]
@@ -222,20 +244,26 @@ namespace PernEdit.Tests
         [Fact]
         public void NewAttributeRefusesAnEmptyNameAndAddsALineOtherwise()
         {
-            AttributeEditor attributes = new AttributeEditor();
+            AttributeEditor attributes = (AttributeEditor)TestSetup.Get<ItemAttributes>(editor, "itemAttributes").Controls.Find("m_attributeEditor", true)[0];
             Control lines = attributes.Controls["m_controlPanel"];
             Control newLine = attributes.Controls["m_newAttributeLine"];
-            Button newButton = (Button)attributes.Controls["m_newButton"];
+            Action newButton = () => TestSetup.Call(attributes.Controls["m_newButton"], "OnClick", EventArgs.Empty);
             bool warned = false;
 
-            TestSetup.Answering(box => warned = true, newButton.PerformClick);
+            TestSetup.Answering(box => warned = true, newButton);
             Assert.True(warned);
             Assert.Empty(lines.Controls);
 
-            newLine.Controls["m_nameTextBox"].Text = "speed";
-            newButton.PerformClick();
-            AttributeEditorLine line = Assert.IsType<AttributeEditorLine>(Assert.Single(lines.Controls.Cast<Control>()));
-            Assert.Equal("speed", line.Attribute.Name);
+            // Each New adds a line of its own attribute, and the row starts on a new one.
+            foreach (string name in new[] { "speed", "size" })
+            {
+                newLine.Controls["m_nameTextBox"].Text = name;
+                newButton();
+            }
+            AttributeEditorLine[] added = lines.Controls.Cast<AttributeEditorLine>().ToArray();
+            Assert.Equal(new[] { "speed", "size" }, added.Select(line => line.Attribute.Name));
+            Assert.Equal(added.Select(line => line.Attribute), attributes.Attributes);
+            Assert.Equal("", newLine.Controls["m_nameTextBox"].Text);
         }
 
         [Fact]
@@ -268,9 +296,20 @@ namespace PernEdit.Tests
                 types.SelectedItem = c.Type;
 
                 Assert.Equal(c.Fits ? c.Type : "String", attribute.TypeString);
-                Assert.Equal(c.Fits ? c.Value : "", attribute.Value);
+                Assert.Equal(c.Value, attribute.Value);
                 Assert.Equal(attribute.TypeString, types.SelectedItem);
             }
+
+            // A typed value that does not fit is refused; one that fits is kept.
+            CustomAttribute number = new CustomAttribute();
+            number.Name = "n";
+            number.Value = "5";
+            AttributeEditorLine numberLine = new AttributeEditorLine(number);
+            Control value = numberLine.Controls["m_valueTextBox"];
+            value.Text = "5x";
+            Assert.Equal(new[] { "n", "5", "5", "Int" }, new[] { number.Name, number.Value, value.Text, number.TypeString });
+            value.Text = "7";
+            Assert.Equal("7", number.Value);
         }
     }
 }

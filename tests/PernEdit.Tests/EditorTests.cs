@@ -42,6 +42,18 @@ namespace PernEdit.Tests
             TestSetup.Call(box, "OnMouseUp", Mouse(button, to));
         }
 
+        /// <summary>
+        /// Clicks the button of that text anywhere in the dialog.
+        /// </summary>
+        static void Press(Control dialog, string text)
+        {
+            foreach (Control control in dialog.Controls)
+                if (control is Button && control.Text == text)
+                    ((Button)control).PerformClick();
+                else
+                    Press(control, text);
+        }
+
         void AddLayer()
         {
             PictureBox add = (PictureBox)TestSetup.Get<MapAttributes>(editor, "mapAttributes").Controls.Find("addPictureBox", true)[0];
@@ -240,18 +252,28 @@ namespace PernEdit.Tests
         }
 
         [Fact]
-        public void TileSetAttributesSetsTheChosenTransparentColour()
+        public void TileSetAttributesRecutsTheTilesWithTheColourChosenOnOkOnly()
         {
             editor.Show();
-            TileSet set = TestSetup.TileSet(Color.Red);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            TestSetup.Tiles(Color.Red, Color.Magenta).Save(file, ImageFormat.Png);
+            TileSet set = new TileSet(file, "tiles", 8, 8);
             editor.World.AddTileset(set);
             TileSetAttributes panel = TestSetup.Get<TileSetAttributes>(editor, "tileSetAttributes");
-            TestSetup.Get<ColorDialog>(panel, "colorDialogTileSetAlpha").Color = Color.Lime;
+            Control swatch = panel.Controls["panelTileSetAlphaColor"];
+            TestSetup.Get<ColorDialog>(panel, "colorDialogTileSetAlpha").Color = Color.Red;
+            Func<int[]> alphas = () => set.Tiles.Select(tile => (int)tile.GetPixel(0, 0).A).ToArray();
+            Action click = () => TestSetup.Call(swatch, "OnClick", EventArgs.Empty);
 
-            TestSetup.Answering(dialog => { }, () => TestSetup.Call(panel.Controls["panelTileSetAlphaColor"], "OnClick", EventArgs.Empty));
+            TestSetup.Answering(dialog => Press(dialog, "Cancel"), click);
+            Assert.Equal(Color.Magenta.ToArgb(), set.TransparentColor.Value.ToArgb());
+            Assert.Equal(new[] { 255, 0 }, alphas());
 
-            Assert.Equal(Color.Lime.ToArgb(), set.TransparentColor.Value.ToArgb());
-            Assert.Equal(Color.Lime.ToArgb(), panel.Controls["panelTileSetAlphaColor"].BackColor.ToArgb());
+            TestSetup.Answering(dialog => Press(dialog, "OK"), click);
+            Assert.Equal(Color.Red.ToArgb(), set.TransparentColor.Value.ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), swatch.BackColor.ToArgb());
+            Assert.Equal(new[] { 0, 255 }, alphas());
+            File.Delete(file);
         }
     }
 }

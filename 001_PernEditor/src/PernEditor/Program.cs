@@ -10,6 +10,7 @@ namespace PernEditor
         static void Main()
         {
             Application.EnableVisualStyles();
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message); };
             Application.Run(new Editor());
         }
     }

@@ -1,7 +1,8 @@
 /*
  * Shows custom attributes as one AttributeEditorLine each, docked to the top of a scrolling panel.
  * Assigning Attributes adds a line for every item in the list. The New button adds a line for the
- * attribute in the entry row, but only when that attribute has a name.
+ * attribute in the entry row and lists it in Attributes, but only when that attribute has a name;
+ * the row then starts on a new attribute.
  */
 using System;
 using System.Collections.Generic;
@@ -51,6 +52,8 @@ namespace PernEdit.CustomControl
             AttributeEditorLine editorLine = new AttributeEditorLine(m_newAttributeLine.Attribute);
             editorLine.Dock = DockStyle.Top;
             m_controlPanel.Controls.Add(editorLine);
+            m_attributes.Add(m_newAttributeLine.Attribute);
+            m_newAttributeLine.Attribute = new CustomAttribute();
         }
     }
 }

@@ -56,12 +56,11 @@ namespace PernEdit.CustomControl
 			AttributeType t = m_attribute.Type;
 			m_attribute.Type = CustomAttribute.TypeFromString(m_typeDropDown.SelectedItem.ToString());
 			// The new type is refused if the current value is not valid for it. The old type comes
-			// back, the value is cleared and the drop-down is reset, which runs this handler again
+			// back, the value is kept and the drop-down is reset, which runs this handler again
 			// with the old type.
 			if (!m_attribute.IsValid)
 			{
 				m_attribute.Type = t;
-				m_attribute.Value = "";
 				m_typeDropDown.SelectedItem = m_attribute.TypeString;
 			}
 		}
@@ -73,10 +72,14 @@ namespace PernEdit.CustomControl
 
 		private void m_valueTextBox_TextChanged(object sender, EventArgs e)
 		{
+			// A typed value that does not fit the type is refused, and the box shows the value kept.
+			string kept = m_attribute.Value;
+			m_attribute.Value = m_valueTextBox.Text;
 			if (!m_attribute.IsValid)
-				m_nameTextBox.Text = m_attribute.Value;
-			else
-				m_attribute.Value = m_valueTextBox.Text;
+			{
+				m_attribute.Value = kept;
+				m_valueTextBox.Text = kept;
+			}
 		}
 	}
 }

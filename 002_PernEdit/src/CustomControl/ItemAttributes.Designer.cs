@@ -60,7 +60,6 @@ namespace PernEdit.CustomControl
             // 
             // m_attributeEditor
             // 
-            this.m_attributeEditor.Attributes = null;
             this.m_attributeEditor.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_attributeEditor.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.m_attributeEditor.Location = new System.Drawing.Point(3, 28);

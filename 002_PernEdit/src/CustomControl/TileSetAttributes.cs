@@ -2,7 +2,7 @@
  * Lets the user pick one of the world's tilesets from a drop-down and set its transparent colour
  * through a colour dialog. Each tileset announced by World.NewTileSet is appended to the list, and
  * Rebind enables the control and copies the selected tileset's colour into the swatch panel.
- * Clicking the swatch writes the chosen colour back to the tileset held in current.
+ * Clicking the swatch and pressing OK writes the chosen colour back to the tileset held in current.
  */
 using System;
 using System.Collections.Generic;
@@ -67,10 +67,14 @@ namespace PernEdit.CustomControl
         private void panelTileSetAlphaColor_Click(object sender, EventArgs e)
         {
             colorDialogTileSetAlpha.FullOpen = true;
-            colorDialogTileSetAlpha.ShowDialog();
+            if (colorDialogTileSetAlpha.ShowDialog() != DialogResult.OK)
+                return;
 
             current.TransparentColor = colorDialogTileSetAlpha.Color;
             panelTileSetAlphaColor.BackColor = current.TransparentColor.GetValueOrDefault();
+            // Cuts the tiles again from the file with the new colour.
+            current.Reload();
+            ParentForm.Refresh();
         }
     }
 }
