@@ -326,6 +326,15 @@ namespace PernEdit
                 old.Dispose();
         }
 
+        /// <summary>
+        /// Repaints the palette and the map view, as after a tileset is cut again.
+        /// </summary>
+        public void RedrawViews()
+        {
+            palette.Invalidate();
+            mapView.Invalidate();
+        }
+
         private void World_NewTileSet()
         {
             palette.TileSet = World.ActiveTileSet;

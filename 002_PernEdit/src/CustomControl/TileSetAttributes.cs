@@ -74,7 +74,7 @@ namespace PernEdit.CustomControl
             panelTileSetAlphaColor.BackColor = current.TransparentColor.GetValueOrDefault();
             // Cuts the tiles again from the file with the new colour.
             current.Reload();
-            ParentForm.Refresh();
+            Editor.Instance.RedrawViews();
         }
     }
 }
