@@ -42,18 +42,6 @@ namespace PernEdit.Tests
             TestSetup.Call(box, "OnMouseUp", Mouse(button, to));
         }
 
-        /// <summary>
-        /// Clicks the button of that text anywhere in the dialog.
-        /// </summary>
-        static void Press(Control dialog, string text)
-        {
-            foreach (Control control in dialog.Controls)
-                if (control is Button && control.Text == text)
-                    ((Button)control).PerformClick();
-                else
-                    Press(control, text);
-        }
-
         void AddLayer()
         {
             PictureBox add = (PictureBox)TestSetup.Get<MapAttributes>(editor, "mapAttributes").Controls.Find("addPictureBox", true)[0];
@@ -265,11 +253,11 @@ namespace PernEdit.Tests
             Func<int[]> alphas = () => set.Tiles.Select(tile => (int)tile.GetPixel(0, 0).A).ToArray();
             Action click = () => TestSetup.Call(swatch, "OnClick", EventArgs.Empty);
 
-            TestSetup.Answering(dialog => Press(dialog, "Cancel"), click);
+            TestSetup.Answering(dialog => TestSetup.Click(dialog, "Cancel"), click);
             Assert.Equal(Color.Magenta.ToArgb(), set.TransparentColor.Value.ToArgb());
             Assert.Equal(new[] { 255, 0 }, alphas());
 
-            TestSetup.Answering(dialog => Press(dialog, "OK"), click);
+            TestSetup.Answering(dialog => TestSetup.Click(dialog, "OK"), click);
             Assert.Equal(Color.Red.ToArgb(), set.TransparentColor.Value.ToArgb());
             Assert.Equal(Color.Red.ToArgb(), swatch.BackColor.ToArgb());
             Assert.Equal(new[] { 0, 255 }, alphas());

@@ -38,11 +38,6 @@ namespace PernEdit.Tests
             return (CommonDialog)form.GetType().GetField("owner", Any).GetValue(form);
         }
 
-        static void Click(Form form, string text)
-        {
-            form.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
-        }
-
         static Layer AddLayer(Map map, string name, params Tile[] tiles)
         {
             Layer layer = new Layer(name, 3, 2, 8, 8);
@@ -86,7 +81,7 @@ namespace PernEdit.Tests
             TestSetup.Answering(form =>
             {
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(DialogOf(form))).Text = file;
-                Click(form, "Open");
+                TestSetup.Click(form, "Open");
             }, () => new TumeImporter().Import(editor));
 
             World world = editor.World;
@@ -243,7 +238,7 @@ namespace PernEdit.Tests
                 TestSetup.Answering(input =>
                 {
                     ((frmInput)input).FormName = name;
-                    Click(input, "OK");
+                    TestSetup.Click(input, "OK");
                 }, () => TestSetup.Call(form, "saveButton_Click", form, EventArgs.Empty));
                 Assert.Equal("// headerSourceTB", File.ReadAllText(Path.Combine(saved, "CreateHeader.cst")));
 
@@ -251,7 +246,7 @@ namespace PernEdit.Tests
                 TestSetup.Answering(browser =>
                 {
                     ((FolderBrowserDialog)DialogOf(browser)).SelectedPath = saved;
-                    Click(browser, "OK");
+                    TestSetup.Click(browser, "OK");
                 }, () => TestSetup.Call(form, "openButton_Click", form, EventArgs.Empty));
                 Assert.Equal(boxes.Select(b => "// " + b), boxes.Select(b => TestSetup.Get<Control>(form, b).Text));
             }

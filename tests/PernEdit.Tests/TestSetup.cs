@@ -47,6 +47,16 @@ namespace PernEdit.Tests
         }
 
         /// <summary>
+        /// Clicks the one button of that text in the dialog, at any depth.
+        /// </summary>
+        public static void Click(Control dialog, string text)
+        {
+            Func<Control, IEnumerable<Control>> within = null;
+            within = control => control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(within(child)));
+            within(dialog).OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        /// <summary>
         /// Runs show, which opens modal dialogs, while a timer hands each modal form that opens to
         /// answer once it has been open a moment. A form that the answer leaves open, or that is
         /// still open five seconds later, is closed, so no test waits on a dialog; a failed answer
