@@ -15,8 +15,9 @@ namespace Default
             OpenFileDialog file = new OpenFileDialog();
             if (file.ShowDialog() == DialogResult.Cancel) return;
 
-            System.IO.BinaryReader br = new System.IO.BinaryReader(file.OpenFile());
-            Tume tume = new Tume(br);
+            Tume tume;
+            using (System.IO.BinaryReader br = new System.IO.BinaryReader(file.OpenFile()))
+                tume = new Tume(br);
 
             Editor.Instance.World = tume.World;
         }

@@ -120,7 +120,10 @@ namespace PernEditor.Creators.Exporters
                             graphicsObj.DrawImageUnscaled(bitmap, xOffset, 0);
                             xOffset += bitmap.Width;
                         }
+                        graphicsObj.Dispose();
+                        Bitmap combined = banner;
                         banner = quantizer.Quantize(banner);
+                        combined.Dispose();
                         paletteQuantizer = new PaletteQuantizer(banner.Palette.Entries);
 
                         foreach (Layer layer in map.Layers)
@@ -133,6 +136,9 @@ namespace PernEditor.Creators.Exporters
                                 bitmap = paletteQuantizer.Quantize(bitmap);
                             }
                             bitmap.Save(Path.Combine(folderPath, filename), ImageFormat.Bmp);
+                            // Only the quantized copy is this form's; the layer keeps its own bitmap.
+                            if (paletteQuantizer != null)
+                                bitmap.Dispose();
                             paletteArguments += "\"" + folderPath + '\\' + filename + "\" ";
 
                         }
@@ -147,6 +153,9 @@ namespace PernEditor.Creators.Exporters
                                 MessageBox.Show("No path to Grit.  Please configure");
                                 return;
                             }
+                            // Both grit runs read the combined banner as temp.bmp.
+                            banner.Save(Path.Combine(folderPath, "temp.bmp"), ImageFormat.Bmp);
+                            banner.Dispose();
                             Process gritProcess = System.Diagnostics.Process.Start(editor.Config.PathToGrit, paletteArguments + fileArguments + " -p! + -g!" + palCompression);
                             gritProcess.WaitForExit();
                             gritProcess = System.Diagnostics.Process.Start(editor.Config.PathToGrit, "\"" + folderPath + '\\' + "temp.bmp\" " + fileArguments + " -m! -s " + mapArgument + tileCompression + mapCompression + transparencyArgument);
@@ -192,6 +201,9 @@ namespace PernEditor.Creators.Exporters
 
         private void exportScriptCheckBox_CheckedChanged(object sender, EventArgs e)
         {
+            // Unticking below runs this handler again, which then does nothing.
+            if (!exportScriptCheckBox.Checked)
+                return;
             exportScriptCheckBox.Checked = false;
             MessageBox.Show("export script not supported currently");
         }
