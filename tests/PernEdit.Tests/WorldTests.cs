@@ -92,6 +92,48 @@ namespace PernEdit.Tests
         }
 
         [Fact]
+        public void LayerViewportsCoverAnOffsetWindowAndAnEmptyOneAndTheWholeLayerAfterwards()
+        {
+            editor.World.AddTileset(TestSetup.TileSet(Color.Red));
+            Layer layer = new Layer("ground", 4, 1, 8, 8);
+            World.DefaultBrushStamper.Stamp(Brush(0), layer, new Rectangle(0, 0, 4, 1));
+
+            // A window 4 pixels into the first tile reaches into the third.
+            Assert.Equal(255, layer.GetBitmap(4, 0, 16, 8).GetPixel(15, 4).A);
+            Assert.Equal(new Size(1, 1), layer.GetBitmap(0, 0, 0, 0).Size);
+            Assert.Equal(new Size(32, 8), layer.GetBitmap().Size);
+        }
+
+        [Fact]
+        public void MapPictureFollowsTheActiveSwappedAndRemovedLayers()
+        {
+            editor.World.AddTileset(TestSetup.TileSet(Color.Red, Color.Blue));
+            Map map = new Map("map");
+            Assert.Equal(new Size(4, 4), map.GetPreviewBitmap(4, 4).Size);
+            Layer red = new Layer("red", 1, 1, 8, 8), blue = new Layer("blue", 1, 1, 8, 8);
+            red.Tiles[0].index = 0;
+            blue.Tiles[0].index = 1;
+            map.AddLayer(red);
+            map.AddLayer(blue);
+            Func<int> shown = () => map.GetBitmap(0, 0, 8, 8).GetPixel(4, 4).ToArgb();
+
+            // Showing the active layer alone starts from the bottom one.
+            map.DisplayActiveMapOnly = true;
+            Assert.Equal(Color.Red.ToArgb(), shown());
+            map.DisplayActiveMapOnly = false;
+            Assert.Equal(Color.Blue.ToArgb(), shown());
+            Bitmap before = map.GetBitmap(0, 0, 8, 8);
+            map.SwapLayers(0, 1);
+            Assert.Equal(Color.Red.ToArgb(), shown());
+            // The earlier picture is released once a new one is drawn.
+            Assert.Throws<ArgumentException>(() => before.Width);
+            map.RemoveLayer(1);
+            Assert.Equal(Color.Blue.ToArgb(), shown());
+            blue.Flip(true, false);
+            Assert.Equal(Color.Blue.ToArgb(), map.GetBitmap().GetPixel(4, 4).ToArgb());
+        }
+
+        [Fact]
         public void StampPastTheRightEdgeGrowsALayerWhoseSizeIsNotLocked()
         {
             Layer layer = new Layer("ground", 5, 1, 8, 8);

@@ -58,8 +58,9 @@ namespace PernEdit.WorldEntities
         /// </summary>
         Graphics m_graphics = null;
         /// <summary>
-        /// Pixel rectangle of the last viewport render; it is the cache key for GetBitmap(x, y,
-        /// width, height) and the origin Stamp subtracts to place brushes in viewport coordinates.
+        /// Pixel rectangle of the last render, a viewport or the whole layer; it is the cache key
+        /// for both GetBitmap overloads and the origin Stamp subtracts to place brushes in
+        /// viewport coordinates.
         /// </summary>
         Rectangle lastRenderedRectangle = new Rectangle();
 
@@ -308,28 +309,33 @@ namespace PernEdit.WorldEntities
             if (r == lastRenderedRectangle && !changed && !rerenderBitmap)
                 return bitmap;
             lastRenderedRectangle = r;
-            // Converts to a tile window: first column and row, and a count rounded up. Example
-            // with 16-pixel tiles, x 40 and width 100: start column 2 and 7 columns, covering
-            // pixels 32 to 144. Drawing at offset -8 puts pixel 40 at the image's left edge, so
-            // here the whole 100 pixels are covered.
-            int tdr = x / TileWidth;
-            int rdr = y / TileHeight;
-            int wd = (width + TileWidth - 1) / TileWidth;
-            int hd = (height + TileHeight - 1) / TileHeight;
-            // GetLayer fills cells outside the grid with index -1, so a window reaching past the
-            // right or bottom edge renders those parts as transparent.
-            Layer importedLayer = GetLayer(tdr, rdr, wd, hd);
             // Bitmap rejects zero or negative sizes, so an empty viewport still yields a 1 by 1
-            // image.
+            // image, and a sub-layer of at least one tile.
             if (height <= 0)
                 height = 1;
             if (width <= 0)
                 width = 1;
+            // Converts to a tile window: first column and row, and a count rounded up that also
+            // covers the offset into the first tile. Example with 16-pixel tiles, x 40 and width
+            // 100: start column 2 and (100 + 8 + 15) / 16 = 7 columns, covering pixels 32 to 144.
+            // Drawing at offset -8 puts pixel 40 at the image's left edge, so the whole 100
+            // pixels are covered.
+            int tdr = x / TileWidth;
+            int rdr = y / TileHeight;
+            int wd = (width + x % TileWidth + TileWidth - 1) / TileWidth;
+            int hd = (height + y % TileHeight + TileHeight - 1) / TileHeight;
+            // GetLayer fills cells outside the grid with index -1, so a window reaching past the
+            // right or bottom edge renders those parts as transparent.
+            Layer importedLayer = GetLayer(tdr, rdr, wd, hd);
             Bitmap importedBitmap = new Bitmap(width, height, PixelFormat.Format32bppPArgb);
             Graphics g = Graphics.FromImage(importedBitmap);
-            // The sub-layer renders into its own bitmap; only the composed viewport image is kept
-            // here.
+            // The sub-layer renders into its own bitmap, released once it is drawn; only the
+            // composed viewport image is kept here.
             g.DrawImage(importedLayer.GetBitmap(), new Point(-(x % TileWidth), -(y % TileHeight)));
+            importedLayer.m_graphics.Dispose();
+            importedLayer.bitmap.Dispose();
+            if (m_graphics != null)
+                m_graphics.Dispose();
             if (bitmap != null)
                 bitmap.Dispose();
             bitmap = importedBitmap;
@@ -347,10 +353,13 @@ namespace PernEdit.WorldEntities
         public Bitmap GetBitmap()
         {
             // Shares the cache with the viewport overload, so whichever overload ran last owns
-            // bitmap and m_graphics.
-            if (!rerenderBitmap && !changed)
+            // bitmap and m_graphics; the whole layer's pixel rectangle is its cache key.
+            Rectangle r = new Rectangle(0, 0, width * tileWidth, height * tileHeight);
+            if (r == lastRenderedRectangle && !rerenderBitmap && !changed)
                 return bitmap;
-            Rectangle r = new Rectangle(0, 0, width, height);
+            lastRenderedRectangle = r;
+            if (m_graphics != null)
+                m_graphics.Dispose();
             if (bitmap != null)
                 bitmap.Dispose();          
             bitmap = new Bitmap(width * tileWidth, height * tileHeight, PixelFormat.Format32bppPArgb);

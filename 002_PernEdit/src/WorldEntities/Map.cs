@@ -222,7 +222,11 @@ namespace PernEdit.WorldEntities
 			}
 			set
 			{
-				worldX = value;
+				if (worldX != value)
+				{
+					worldX = value;
+					UpdatedProperty("WorldX");
+				}
 			}
 		}
 
@@ -357,7 +361,7 @@ namespace PernEdit.WorldEntities
 				{
 					changed = true;
 					displayActiveMapOnly = value;
-					UpdatedProperty("DisplayActiveLayerOnly");
+					UpdatedProperty("DisplayActiveMapOnly");
 					if (RedrawNeededEvent != null)
 					{
 						RedrawNeededEvent(this, null);
@@ -493,6 +497,8 @@ namespace PernEdit.WorldEntities
 		/// <param name="layer">Layer to remove.</param>
 		public void RemoveLayer(Layer layer)
 		{
+			// As with RemoveLayer(int), the removed layer no longer raises this map's events.
+			layer.PropertyChanged -= new PropertyChangedEventHandler(layer_PropertyChanged);
 			layers.Remove(layer);
 			// Keeps ActiveLayer pointing into the list: the bottom layer takes over, or null when
 			// the map is now empty.
@@ -562,6 +568,7 @@ namespace PernEdit.WorldEntities
 				OnLayerDeletedEvent(this, new EventArgs());
 			}
 			UpdatedProperty("Layers");
+			changed = true;
 			if (RedrawNeededEvent != null)
 			{
 				RedrawNeededEvent(this, null);
@@ -594,6 +601,9 @@ namespace PernEdit.WorldEntities
 			if (OnLayersMovedEvent != null)
 				OnLayersMovedEvent(this, new EventArgs());
 			UpdatedProperty("Layers");
+			changed = true;
+			if (RedrawNeededEvent != null)
+				RedrawNeededEvent(this, null);
 		}
 
 		/// <summary>
@@ -631,7 +641,9 @@ namespace PernEdit.WorldEntities
 			Bitmap temp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 			Graphics tg = Graphics.FromImage(temp);
 
-			tg.DrawImage(Full, new Rectangle(0, 0, width, height));
+			// A map with no layers gives no picture, and the preview stays empty.
+			if (Full != null)
+				tg.DrawImage(Full, new Rectangle(0, 0, width, height));
 			tg.Dispose();
 
 			return temp;
@@ -653,6 +665,8 @@ namespace PernEdit.WorldEntities
 			if (!this.Changed && (mapBitmap != null) && (r == lastRenderedRectangle))
 				return mapBitmap;
 
+			if (m_graphics != null)
+				m_graphics.Dispose();
 			m_graphics = null;
 
 			if (!displayActiveMapOnly)
@@ -669,10 +683,11 @@ namespace PernEdit.WorldEntities
 					if (layers[i].Visible)
 					{
 						// The first visible layer's bitmap is copied to become the canvas, which
-						// fixes the picture's size and pixel format. Later layers draw onto it.
+						// fixes the picture's size and pixel format. Later layers draw onto it. The
+						// copy is the map's own, so the next render disposes it.
 						if (mapBitmap == null)
 						{
-							bmpFromLayer = true;
+							bmpFromLayer = false;
 							mapBitmap = new Bitmap(layers[i].GetBitmap(r.X, r.Y, r.Width, r.Height));
 							m_graphics = Graphics.FromImage(mapBitmap);
 						}
@@ -686,6 +701,7 @@ namespace PernEdit.WorldEntities
 							imageAttributes.SetColorMatrix(colorMatrix);
 							m_graphics.DrawImage(layers[i].GetBitmap(r.X, r.Y, r.Width, r.Height), new Rectangle(0, 0, mapBitmap.Width, mapBitmap.Height),
 							  0, 0, mapBitmap.Width, mapBitmap.Height, GraphicsUnit.Pixel, imageAttributes);
+							imageAttributes.Dispose();
 						}
 						else
 						{
@@ -699,8 +715,10 @@ namespace PernEdit.WorldEntities
 				// return the cached bitmap, as long as no layer reports Changed.
 				changed = false;
 				lastRenderedRectangle = r;
+				// The Graphics is not kept, so the parameterless overload makes a canvas of its own.
 				if (m_graphics != null)
 					m_graphics.Dispose();
+				m_graphics = null;
 				return mapBitmap;
 			}
 			else
@@ -711,7 +729,7 @@ namespace PernEdit.WorldEntities
 				lastRenderedRectangle = r;
 				// In active-layer mode the layer's own bitmap is returned directly and the changed
 				// flag is left as it is.
-				return activeLayer.GetBitmap(r.X, r.Y, r.Width, r.Height);
+				return ActiveLayer.GetBitmap(r.X, r.Y, r.Width, r.Height);
 			}
 
 		}
@@ -733,6 +751,8 @@ namespace PernEdit.WorldEntities
 				// once. Later renders reuse it through m_graphics and clear it to black first.
 				if (m_graphics == null)
 				{
+					if (mapBitmap != null && !bmpFromLayer)
+						mapBitmap.Dispose();
 					mapBitmap = new Bitmap(layers[0].GetBitmap().Width, layers[0].GetBitmap().Height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 					m_graphics = Graphics.FromImage(mapBitmap);
 				}
@@ -753,6 +773,7 @@ namespace PernEdit.WorldEntities
 							imageAttributes.SetColorMatrix(colorMatrix);
 							m_graphics.DrawImage(layers[i].GetBitmap(), new Rectangle(0, 0, mapBitmap.Width, mapBitmap.Height),
 							  0, 0, mapBitmap.Width, mapBitmap.Height, GraphicsUnit.Pixel, imageAttributes);
+							imageAttributes.Dispose();
 						}
 						else
 						{
@@ -767,7 +788,7 @@ namespace PernEdit.WorldEntities
 			{
 				// Setting the flag forces a full render once active-layer mode is left.
 				changed = true;
-				return activeLayer.GetBitmap();
+				return ActiveLayer.GetBitmap();
 			}
 		}
 		#endregion PublicMethods
@@ -846,16 +867,20 @@ namespace PernEdit.WorldEntities
 		/// </summary>
 		public void Dispose()
 		{
-			// Only tells Disposing subscribers, with null event args.
+			// Tells Disposing subscribers, with null event args, and releases the cached picture.
 			if (DisposingEvent != null)
 				DisposingEvent(this, null);
+			if (m_graphics != null)
+				m_graphics.Dispose();
+			if (mapBitmap != null && !bmpFromLayer)
+				mapBitmap.Dispose();
 		}
 
 		#endregion
 		#endregion Methods
 		/// <summary>
-		/// Set whenever mapBitmap was built from a layer's bitmap. While it is set, GetBitmap does
-		/// not dispose the previous mapBitmap.
+		/// Set while the picture last returned was the active layer's own bitmap, which leaves
+		/// mapBitmap already disposed; GetBitmap then does not dispose mapBitmap again.
 		/// </summary>
 		private bool bmpFromLayer;
 
