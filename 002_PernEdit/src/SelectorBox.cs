@@ -90,6 +90,7 @@ namespace PernEdit
         private Point lastXY = new Point(0, 0);
 
         private BufferedGraphics gfx;
+        private Graphics gfxTarget;
         private Bitmap composite;
 
         #endregion
@@ -108,7 +109,8 @@ namespace PernEdit
             //Initializesh! le most epic componentshizzle.
             InitializeComponent();
 
-            gfx = BufferedGraphicsManager.Current.Allocate(CreateGraphics(), this.ClientRectangle);
+            gfxTarget = CreateGraphics();
+            gfx = BufferedGraphicsManager.Current.Allocate(gfxTarget, this.ClientRectangle);
 
             World.BrushChanged += World_BrushChanged;
 
@@ -361,8 +363,12 @@ namespace PernEdit
         protected override void OnResize(EventArgs e)
         {
             if (gfx != null)
+            {
                 gfx.Dispose();
-            gfx = BufferedGraphicsManager.Current.Allocate(CreateGraphics(), this.ClientRectangle);
+                gfxTarget.Dispose();
+            }
+            gfxTarget = CreateGraphics();
+            gfx = BufferedGraphicsManager.Current.Allocate(gfxTarget, this.ClientRectangle);
  	         base.OnResize(e);
         }
 
@@ -375,6 +381,16 @@ namespace PernEdit
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                World.BrushChanged -= World_BrushChanged;
+                gfx.Dispose();
+                gfxTarget.Dispose();
+                if (composite != null)
+                    composite.Dispose();
+                thePen.Dispose();
+                theBrush.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -553,6 +569,7 @@ namespace PernEdit
                 theBrush.Color = Color.Black;
                 gfxx.FillRectangle(theBrush, this.ClientRectangle);
                 gfx.Render();
+                painting = false;
                 return;
             }
 
@@ -900,7 +917,7 @@ namespace PernEdit
                     }
                     Tool = ToolState.Stamping;
                 }
-                else if (Tool == ToolState.PlacingRectangles 
+                else if (Tool == ToolState.PlacingRectangles && map != null
                     && selectionBox.Height >= 3 && selectionBox.Width >= 3)
                 {
                     map.Rectangles.Add(new Rectangle((int)((float)selectionBox.X / zoom),
@@ -951,7 +968,7 @@ namespace PernEdit
                     if (e.Button == MouseButtons.Left)
                     {
                         this.MouseState = SelectState.DragingSelection; 
-                        if (Tool == ToolState.PlacingRectangles)
+                        if (Tool == ToolState.PlacingRectangles && map != null)
                         {
                             map.SelectRectangle((int)((float)(e.X + scroll.X) / zoom), (int)((float)(e.Y + scroll.Y) / zoom));
                         }

@@ -155,6 +155,18 @@ namespace PernEdit.Tests
         }
 
         [Fact]
+        public void RectangleModeInThePaletteWhichHasNoMapIgnoresClicks()
+        {
+            // Before a tileset is added the palette takes the rectangle tool like the map view.
+            editor.Show();
+            SelectorBox palette = TestSetup.Get<SelectorBox>(editor, "palette");
+            TestSetup.Call(palette, "OnKeyDown", new KeyEventArgs(Keys.R));
+            Drag(palette, Tile(0, 0), new Point(30, 30));
+
+            Assert.Empty(World.ActiveMap.Rectangles);
+        }
+
+        [Fact]
         public void ToolbarUndoAndRedoTakeBackAndReplayAStamp()
         {
             Layer layer;
@@ -238,6 +250,50 @@ namespace PernEdit.Tests
                 Color fore = indicator.ForgroundColor, back = indicator.BackgroundColorOne;
                 Assert.InRange(seen.R, (int)(back.R + (fore.R - back.R) * layer.Alpha) - 3, (int)(back.R + (fore.R - back.R) * layer.Alpha) + 3);
                 Assert.InRange(seen.B, (int)(back.B + (fore.B - back.B) * layer.Alpha) - 3, (int)(back.B + (fore.B - back.B) * layer.Alpha) + 3);
+            }
+        }
+
+        [Fact]
+        public void SliderValueAndMarkerCountFromMinPastTheLeftMargin()
+        {
+            using (Form form = new Form())
+            {
+                Slider slider = new Slider();
+                slider.Size = new Size(82, 15);
+                slider.Min = 10;
+                slider.Max = 110;
+                slider.SliderColor = Color.Blue;
+                slider.SlideColor = Color.Red;
+                form.Controls.Add(slider);
+                form.Show();
+                // Half way across the 76 pixels between the margins of 3.
+                TestSetup.Call(slider, "OnMouseClick", Mouse(MouseButtons.Left, new Point(3 + 38, 5)));
+                Assert.Equal(60, slider.Value);
+
+                using (Bitmap shot = new Bitmap(slider.Width, slider.Height))
+                {
+                    slider.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                    int marker = Enumerable.Range(0, shot.Width).First(x => shot.GetPixel(x, 3).ToArgb() == Color.Red.ToArgb());
+                    Assert.InRange(marker, 3 + 38, 3 + 38 + 2);
+                }
+            }
+        }
+
+        [Fact]
+        public void PictureToggleFlipsAndTellsOnAClickOnly()
+        {
+            using (Form form = new Form())
+            {
+                ABetterButton button = new ABetterButton();
+                form.Controls.Add(button);
+                form.Show();
+                int told = 0;
+                button.OnClick += delegate { told++; };
+                Assert.False(button.Checked);
+
+                TestSetup.Call(button, "OnClick", EventArgs.Empty);
+                Assert.True(button.Checked);
+                Assert.Equal(1, told);
             }
         }
 

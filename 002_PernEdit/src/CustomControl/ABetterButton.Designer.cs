@@ -35,7 +35,7 @@ namespace PernEdit.CustomControl
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Name = "ABetterButton";
 			this.Size = new System.Drawing.Size(32, 32);
-			this.Load += new System.EventHandler(this.ABetterButton_Load);
+			this.Click += new System.EventHandler(this.ABetterButton_Click);
 			this.ResumeLayout(false);
 		}
 

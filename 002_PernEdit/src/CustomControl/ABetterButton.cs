@@ -126,7 +126,7 @@ namespace PernEdit.CustomControl
 			base.OnPaint(e);
 		}
 
-		private void ABetterButton_Load(object sender, EventArgs e)
+		private void ABetterButton_Click(object sender, EventArgs e)
 		{
 			// Toggling through the Checked setter repaints before OnClick subscribers are told,
 			// with null event args.

@@ -47,7 +47,7 @@ namespace PernEdit.CustomControl
                 TileBrush t = World.BrushStack[i];
                 PictureBox b = new PictureBox();
                 b.Height = m_buttonPanel.Height - m_buttonPanel.Padding.Vertical;
-                b.Width = b.Width;
+                b.Width = b.Height;
                 b.Click += new EventHandler(b_Click);
                 b.Tag = t;
                 b.Image = t.BrushBitmap;

@@ -177,6 +177,7 @@ namespace PernEdit.CustomControl
         {
             var resizeDialog = new frmLayerResize(m_layer);
             resizeDialog.ShowDialog();
+            resizeDialog.Dispose();
         }
 
         /// <summary>
@@ -195,6 +196,11 @@ namespace PernEdit.CustomControl
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                m_layer.PropertyChanged -= m_layer_PropertyChanged;
+                m_map.PropertyChanged -= m_map_PropertyChanged;
             }
             base.Dispose(disposing);
         }

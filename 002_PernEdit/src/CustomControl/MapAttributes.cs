@@ -63,7 +63,7 @@ namespace PernEdit.CustomControl
             {
                 RedrawLayerButtons();
             }
-            if (e.PropertyName == "DisplayActiveLayerOnly")
+            if (e.PropertyName == "DisplayActiveMapOnly")
             {
                 Rebind();
             }
@@ -188,6 +188,12 @@ namespace PernEdit.CustomControl
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                World.ActiveMapChanged -= World_ActiveMapChanged;
+                if (map != null)
+                    map.PropertyChanged -= map_PropertyChanged;
             }
             base.Dispose(disposing);
         }

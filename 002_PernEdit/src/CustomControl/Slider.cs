@@ -31,6 +31,8 @@ namespace PernEdit.CustomControl
             {
                 components.Dispose();
             }
+            if (disposing)
+                sliderPen.Dispose();
             base.Dispose(disposing);
         }
 
@@ -217,10 +219,10 @@ namespace PernEdit.CustomControl
             Point right = new Point(this.Width - Margin.Right, this.Height / 2);
 
             Rectangle slideRectangle = new Rectangle(0, 0, SlideSize.Width, SlideSize.Height);
-            // Marker X is Value scaled over the span between the margins, plus half the marker
-            // width; e.g. a 76-pixel span with Value 50 of 0..100 gives 50*76/100 = 38, plus 3/2 =
-            // 1, so X = 39.
-            slideRectangle.X = (this.Value * (right.X - left.X) / (this.Max - this.Min)) + SlideSize.Width / 2;
+            // Marker X is the left margin plus Value - Min scaled over the span between the
+            // margins, plus half the marker width; e.g. a left margin of 3 and a 76-pixel span
+            // with Value 50 of 0..100 give 3 + 50*76/100 = 41, plus 3/2 = 1, so X = 42.
+            slideRectangle.X = left.X + ((this.Value - this.Min) * (right.X - left.X) / (this.Max - this.Min)) + SlideSize.Width / 2;
             // Centres the marker vertically; e.g. a height of 15 with a marker height of 8 gives Y
             // = (15-8)/2 = 3.
             slideRectangle.Y = (this.Height - SlideSize.Height) / 2;
@@ -291,9 +293,10 @@ namespace PernEdit.CustomControl
 
             float ratio = (float)(x - this.Margin.Left) / range;
 
-            // The fraction is truncated toward zero; e.g. with a left margin of 3 and a range of
-            // 76, x = 41 gives ratio 38/76 = 0.5, and over 0..100 that gives Value 50.
-            Value = (int)((float)(Max - Min) * ratio);
+            // The fraction is truncated toward zero and counted from Min; e.g. with a left margin
+            // of 3 and a range of 76, x = 41 gives ratio 38/76 = 0.5, and over 0..100 that gives
+            // Value 50.
+            Value = Min + (int)((float)(Max - Min) * ratio);
         }
 
         #endregion
