@@ -229,10 +229,13 @@ namespace PernEdit {
                     pathToGrit = pathToGrit[1] + ":" + (pathToGrit.Substring(2));
                     pathToGrit = pathToGrit.Replace('/', '\\');
                     pathToGrit += "/devkitArm/bin";
-                    // When the bin folder is missing, the getter returns null without adding the
-                    // file name.
+                    // When the bin folder is missing, the getter forgets the folder and returns null,
+                    // so the next read searches again.
                     if (System.IO.Directory.Exists(pathToGrit) == false)
+                    {
+                        pathToGrit = null;
                         return null;
+                    }
                     // Only the folder is checked; grit.exe itself is not tested for existence.
                     pathToGrit += "/grit.exe";
                 }
@@ -279,7 +282,7 @@ namespace PernEdit {
             }
         }
         /// <summary>
-        /// This is the only Serial setter that keeps the stored alpha, which it does through
+        /// This setter and SelectorColorSerial's keep the stored alpha, which they do through
         /// GetColor.
         /// </summary>
         public SerialColor BoundingBoxColorSerial {
@@ -293,9 +296,8 @@ namespace PernEdit {
             get { return new SerialColor(selectorColor); }
             set {
                 selectorColorSerial = value;
-                // The three-argument FromArgb makes the selector fully opaque, whatever alpha was
-                // saved.
-                selectorColor = Color.FromArgb(value.R, value.G, value.B);
+                // The saved alpha is kept, as SelectorColor keeps it.
+                selectorColor = value.GetColor();
             }
         }
         public SerialColor EraserColorSerial {

@@ -185,18 +185,31 @@ namespace PernEdit.Tests
         }
 
         [Fact]
-        public void ATilesetReloadsWhenItsFileChanges()
+        public void ATilesetReloadsOnTheEditorsThreadWhenItsFileChanges()
         {
+            editor.Show();
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
             TestSetup.Tiles(Color.Red, Color.Blue).Save(file, ImageFormat.Png);
             TileSet set = new TileSet(file, "tiles", 8, 8);
             editor.World.AddTileset(set);
+            ManualResetEvent seen = new ManualResetEvent(false);
+            FileSystemWatcher watcher = new FileSystemWatcher(Path.GetDirectoryName(file), Path.GetFileName(file));
+            watcher.Changed += delegate { seen.Set(); };
+            watcher.EnableRaisingEvents = true;
 
             TestSetup.Tiles(Color.Green, Color.Blue).Save(file, ImageFormat.Png);
+            Assert.True(seen.WaitOne(5000));
+            Thread.Sleep(500);
+            // Until the editor's thread takes the change, the tiles stay as they were.
+            Assert.Equal(Color.Red.ToArgb(), set.Tiles[0].GetPixel(0, 0).ToArgb());
             for (int i = 0; i < 100 && set.Tiles[0].GetPixel(0, 0).ToArgb() != Color.Green.ToArgb(); i++)
+            {
+                Application.DoEvents();
                 Thread.Sleep(50);
+            }
 
             Assert.Equal(Color.Green.ToArgb(), set.Tiles[0].GetPixel(0, 0).ToArgb());
+            watcher.Dispose();
             File.Delete(file);
         }
 

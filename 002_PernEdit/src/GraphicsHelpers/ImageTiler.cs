@@ -154,8 +154,11 @@ namespace PernEdit.GraphicsHelpers
                         width += set.BaseBitmap.Width;
                     }
                     g.Dispose();
+                    Bitmap strip = palettizedBitmap;
                     palettizedBitmap = q.Quantize(palettizedBitmap);
+                    strip.Dispose();
                     m_palette = palettizedBitmap.Palette.Entries;
+                    palettizedBitmap.Dispose();
                 }
                 else
                 {

@@ -187,7 +187,9 @@ namespace PernEdit.WorldEntities
 					OpenFileDialog ofg = new OpenFileDialog();
 					ofg.Multiselect = false;
 					ofg.Filter = "All Supported|*.bmp;*.png|Bitmaps (.bmp)|*.bmp|Png |*.png";
-					ofg.ShowDialog();
+					// Without a file chosen the tileset cannot be loaded, as the first try said.
+					if (ofg.ShowDialog() != DialogResult.OK)
+						throw;
 					tileGraphics = new Bitmap(ofg.FileName);
 					this.fileName = ofg.FileName;
 				}
@@ -208,6 +210,8 @@ namespace PernEdit.WorldEntities
 			}
 			fileWatcher = new FileSystemWatcher(watchDir, Path.GetFileName(this.fileName));
 			fileWatcher.Changed += new FileSystemEventHandler(fileWatcher_Changed);
+			// Changes are handled on the editor's thread, which owns the bitmaps and forms.
+			fileWatcher.SynchronizingObject = Editor.Instance;
 			fileWatcher.EnableRaisingEvents = true;
 			Init(tileGraphics, tileSetName, tileHeight, tileWidth);
 		}
@@ -219,6 +223,7 @@ namespace PernEdit.WorldEntities
 				try
 				{
 					Reload();
+					Editor.Instance.RedrawViews();
 				}
 				catch
 				{
@@ -262,11 +267,13 @@ namespace PernEdit.WorldEntities
 				graphics.DrawImageUnscaled(tileGraphics, 0, 0);
 				this.tileGraphics = tileGraphicsNew;
 				graphics.Dispose();
+				bitmap.Dispose();
 			}
 			Bitmap[] locTiles = new Bitmap[height * width];
 			EditableBitmap[] locEditableTiles = new EditableBitmap[height * width];
 			Point tilePoint = new Point(0, 0);
 			EditableBitmap eb = new EditableBitmap(tileGraphics);
+			m_bitmap.Dispose();
 			m_bitmap = tileGraphics;
 
 			for (int yy = 0; yy < height; yy++)
@@ -395,9 +402,14 @@ namespace PernEdit.WorldEntities
 				|| (this.tileGraphics.Height > newBitmap.Height || this.tileGraphics.Width > newBitmap.Width))
 			{
 				MessageBox.Show("The new file has incompatible dimensions...tileset changes cannot be processed (tileset graphics cannot be made smaller, tileset width cannot be changed unless the tileset is only one tile in height");
+				newBitmap.Dispose();
 				return;
 			}
+			Bitmap oldGraphics = tileGraphics;
+			List<Bitmap> oldTiles = tiles;
 			Init(newBitmap,this.Name, (short)TileHeight, (short)TileWidth);
+			oldGraphics.Dispose();
+			oldTiles.ForEach(tile => tile.Dispose());
 			foreach (Map m in Editor.Instance.World.Maps)
 			{
 				foreach (Layer l in m.Layers)
@@ -455,6 +467,8 @@ namespace PernEdit.WorldEntities
 				}
 			}
 			Editor.Instance.World.TileSets.Remove(this);
+			if (fileWatcher != null)
+				fileWatcher.Dispose();
             if (Disposing != null)
                 Disposing(this, null);
 		}
