@@ -118,7 +118,7 @@ namespace PernEdit.Tests
                 AddLayer(map, "top", Cell(1, false, false), Tile.Empty, Cell(0, false, false)) };
             TestSetup.Answering(form =>
             {
-                if (form is frmGitExporter)
+                if (form is frmGritExporter)
                 {
                     TestSetup.Get<TextBox>(form, "m_exportPathTextBox").Text = folder;
                     TestSetup.Get<CheckBox>(form, "deleteBitmapsCheckBox").Checked = deleteBitmaps;

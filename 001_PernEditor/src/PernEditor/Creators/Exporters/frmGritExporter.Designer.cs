@@ -1,6 +1,6 @@
 namespace PernEditor.Creators.Exporters
 {
-    partial class frmGitExporter
+    partial class frmGritExporter
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -228,7 +228,7 @@ namespace PernEditor.Creators.Exporters
             this.exportScriptCheckBox.UseVisualStyleBackColor = true;
             this.exportScriptCheckBox.CheckedChanged += new System.EventHandler(this.exportScriptCheckBox_CheckedChanged);
             // 
-            // frmGitExporter
+            // frmGritExporter
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -245,7 +245,7 @@ namespace PernEditor.Creators.Exporters
             this.Controls.Add(this.ddLayer);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.ddMap);
-            this.Name = "frmGitExporter";
+            this.Name = "frmGritExporter";
             this.Text = "Grit Exporter";
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

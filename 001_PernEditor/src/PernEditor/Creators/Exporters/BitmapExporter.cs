@@ -9,7 +9,7 @@ namespace PernEditor.Creators.Exporters {
     public class BitmapExporter : IExportPlugin {
         public void Export(object objToExport) {
             if(objToExport != null && objToExport is Editor) {
-                frmGitExporter form = new frmGitExporter(objToExport as Editor);
+                frmGritExporter form = new frmGritExporter(objToExport as Editor);
                 form.ShowDialog();
             }
         }

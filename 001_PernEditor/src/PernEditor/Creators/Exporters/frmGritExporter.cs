@@ -12,11 +12,11 @@ using System.IO;
 
 namespace PernEditor.Creators.Exporters
 {
-    public partial class frmGitExporter : Form
+    public partial class frmGritExporter : Form
     {
         Editor editor;
 
-        public frmGitExporter(Editor editor)
+        public frmGritExporter(Editor editor)
         {
             InitializeComponent();
             this.editor = editor;
