@@ -52,7 +52,7 @@ namespace PernEdit {
         }
         private bool m_showFps = true;
 
-        private bool m_enableDX = true;
+        private bool m_enableGlRendering = true;
         private bool m_autoReloadTilesets = true;
 
         private Size windowSize = new Size(400, 400);
@@ -106,8 +106,8 @@ namespace PernEdit {
         [Category("Render")]
         [Description("Enables or disables Open Gl rendering (currently disabled)")]
         public bool EnableGlRendering {
-            get { return m_enableDX; }
-            set { m_enableDX = value; }
+            get { return m_enableGlRendering; }
+            set { m_enableGlRendering = value; }
         }
         #endregion
 

@@ -127,9 +127,9 @@ namespace PernEdit
             this.Controls.Add(toolbar);
 
             toolbar.GridModeChanged += new EventHandler<EventArgs>(toolbar_GridModeChanged);
-            toolbar.ToolModeChanged += new EventHandler<EventArgs>(toolbar_SelectionModeChanged);
+            toolbar.ToolModeChanged += new EventHandler<EventArgs>(toolbar_ToolModeChanged);
             toolbar.Undo += new EventHandler<EventArgs>(toolbar_Undo);
-            toolbar.Redu += new EventHandler<EventArgs>(toolbar_Redu);
+            toolbar.Redo += new EventHandler<EventArgs>(toolbar_Redo);
             toolbar.BrushSelected += new EventHandler<EventArgs>(toolbar_BrushSelected);
             toolbar.ZoomIn += new EventHandler<EventArgs>(toolbar_ZoomIn);
             toolbar.ZoomOut += new EventHandler<EventArgs>(toolbar_ZoomOut);
@@ -440,7 +440,7 @@ namespace PernEdit
             }
         }
 
-        void toolbar_Redu(object sender, EventArgs e)
+        void toolbar_Redo(object sender, EventArgs e)
         {
             if (layer != null)
             {
@@ -458,7 +458,7 @@ namespace PernEdit
             Invalidate();
         }
 
-        void toolbar_SelectionModeChanged(object sender, EventArgs e)
+        void toolbar_ToolModeChanged(object sender, EventArgs e)
         {
             if (toolbar.SelectMode)
             {

@@ -162,7 +162,7 @@ namespace PernEdit.CustomControl
             this.btnResize.Text = "Resize";
             this.btnResize.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnResize.UseVisualStyleBackColor = true;
-            this.btnResize.Click += new System.EventHandler(this.button1_Click);
+            this.btnResize.Click += new System.EventHandler(this.btnResize_Click);
             // 
             // alphaSlider
             // 

@@ -87,7 +87,7 @@ namespace PernEdit.CustomControl
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnResize_Click(object sender, EventArgs e)
         {
             if (layer != null)
             {

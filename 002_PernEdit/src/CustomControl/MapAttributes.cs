@@ -150,7 +150,7 @@ namespace PernEdit.CustomControl
         /// <summary>
         /// When the add button is clicked.
         /// </summary>
-        private void deletePictureBox_Click(object sender, EventArgs e)
+        private void addPictureBox_Click(object sender, EventArgs e)
         {
             if (OnAddLayer != null)
             {
@@ -265,7 +265,7 @@ namespace PernEdit.CustomControl
             this.addPictureBox.TabIndex = 3;
             this.addPictureBox.TabStop = false;
             this.toolTip1.SetToolTip(this.addPictureBox, "Add a new layer");
-            this.addPictureBox.Click += new EventHandler(this.deletePictureBox_Click);
+            this.addPictureBox.Click += new EventHandler(this.addPictureBox_Click);
             // 
             // label1
             // 

@@ -34,7 +34,7 @@ namespace PernEdit.CustomControl
             this.rectangleButton = new System.Windows.Forms.ToolStripButton();
             this.gridButton = new System.Windows.Forms.ToolStripButton();
             this.undoButton = new System.Windows.Forms.ToolStripButton();
-            this.reduButton = new System.Windows.Forms.ToolStripButton();
+            this.redoButton = new System.Windows.Forms.ToolStripButton();
             this.zoomInButton = new System.Windows.Forms.ToolStripButton();
             this.zoomOutButton = new System.Windows.Forms.ToolStripButton();
             this.flipXButton = new System.Windows.Forms.ToolStripButton();
@@ -95,13 +95,13 @@ namespace PernEdit.CustomControl
             this.undoButton.ToolTipText = "Undo";
             this.undoButton.Click += new System.EventHandler(this.undoButton_Click);
             // 
-            // reduButton
+            // redoButton
             // 
-            this.reduButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.reduButton.Name = "reduButton";
-            this.reduButton.Text = "Redo";
-            this.reduButton.ToolTipText = "Redo";
-            this.reduButton.Click += new System.EventHandler(this.reduButton_Click);
+            this.redoButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.redoButton.Name = "redoButton";
+            this.redoButton.Text = "Redo";
+            this.redoButton.ToolTipText = "Redo";
+            this.redoButton.Click += new System.EventHandler(this.redoButton_Click);
             // 
             // zoomInButton
             // 
@@ -154,7 +154,7 @@ namespace PernEdit.CustomControl
             this.gridButton,
             this.toolStripSeparator2,
             this.undoButton,
-            this.reduButton,
+            this.redoButton,
             this.toolStripSeparator3,
             this.zoomInButton,
             this.zoomOutButton,
@@ -175,7 +175,7 @@ namespace PernEdit.CustomControl
         private System.Windows.Forms.ToolStripButton rectangleButton;
         private System.Windows.Forms.ToolStripButton gridButton;
         private System.Windows.Forms.ToolStripButton undoButton;
-        private System.Windows.Forms.ToolStripButton reduButton;
+        private System.Windows.Forms.ToolStripButton redoButton;
         private System.Windows.Forms.ToolStripButton zoomInButton;
         private System.Windows.Forms.ToolStripButton zoomOutButton;
         private System.Windows.Forms.ToolStripButton flipXButton;

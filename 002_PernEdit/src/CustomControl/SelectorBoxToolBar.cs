@@ -15,7 +15,7 @@ namespace PernEdit.CustomControl
         public event EventHandler<EventArgs> ToolModeChanged;
         public event EventHandler<EventArgs> GridModeChanged;
         public event EventHandler<EventArgs> Undo;
-        public event EventHandler<EventArgs> Redu;
+        public event EventHandler<EventArgs> Redo;
         public event EventHandler<EventArgs> ZoomIn;
         public event EventHandler<EventArgs> ZoomOut;
         public event EventHandler<EventArgs> FlipX;
@@ -118,7 +118,7 @@ namespace PernEdit.CustomControl
         }
 
         private void undoButton_Click(object sender, EventArgs e) { Raise(Undo); }
-        private void reduButton_Click(object sender, EventArgs e) { Raise(Redu); }
+        private void redoButton_Click(object sender, EventArgs e) { Raise(Redo); }
         private void zoomInButton_Click(object sender, EventArgs e) { Raise(ZoomIn); }
         private void zoomOutButton_Click(object sender, EventArgs e) { Raise(ZoomOut); }
         private void flipXButton_Click(object sender, EventArgs e) { Raise(FlipX); }
