@@ -17,7 +17,7 @@ namespace PernEdit.CustomControl
             World.BrushChanged +=new Plugin.UpdateMap(World_BrushChanged);
         }
 
-        void b_Click(object sender, EventArgs e)
+        void brushPictureBox_Click(object sender, EventArgs e)
         {
             World.ActiveBrush = (sender as PictureBox).Tag as TileBrush;   
         }
@@ -44,16 +44,16 @@ namespace PernEdit.CustomControl
 
             for (int i = brushSlider.Value; i < World.BrushStack.Count; i++)
             {
-                TileBrush t = World.BrushStack[i];
-                PictureBox b = new PictureBox();
-                b.Height = m_buttonPanel.Height - m_buttonPanel.Padding.Vertical;
-                b.Width = b.Height;
-                b.Click += new EventHandler(b_Click);
-                b.Tag = t;
-                b.Image = t.BrushBitmap;
-                b.SizeMode = PictureBoxSizeMode.Zoom;
-                m_buttonPanel.Controls.Add(b);
-                width += b.Width;
+                TileBrush brush = World.BrushStack[i];
+                PictureBox pictureBox = new PictureBox();
+                pictureBox.Height = m_buttonPanel.Height - m_buttonPanel.Padding.Vertical;
+                pictureBox.Width = pictureBox.Height;
+                pictureBox.Click += new EventHandler(brushPictureBox_Click);
+                pictureBox.Tag = brush;
+                pictureBox.Image = brush.BrushBitmap;
+                pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
+                m_buttonPanel.Controls.Add(pictureBox);
+                width += pictureBox.Width;
                 if (width > m_buttonPanel.Width)
                 {
                     break;

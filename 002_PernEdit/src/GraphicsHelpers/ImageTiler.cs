@@ -89,8 +89,8 @@ namespace PernEdit.GraphicsHelpers
         {
             List<Byte> data = new List<byte>();
 
-            byte[] altData = new byte[64];
-            data.AddRange(altData);
+            byte[] emptyTile = new byte[64];
+            data.AddRange(emptyTile);
 
             foreach (Tile t in m_uniqueTiles)
             {
@@ -146,7 +146,7 @@ namespace PernEdit.GraphicsHelpers
                     // palette entries afterwards.
                     Bitmap palettizedBitmap = new Bitmap(width, height);
                     Graphics g = Graphics.FromImage(palettizedBitmap);
-                    OctreeQuantizer q = new OctreeQuantizer(256, 8);
+                    OctreeQuantizer octreeQuantizer = new OctreeQuantizer(256, 8);
                     width = 0;
                     foreach (TileSet set in tilesetsUsed)
                     {
@@ -155,7 +155,7 @@ namespace PernEdit.GraphicsHelpers
                     }
                     g.Dispose();
                     Bitmap strip = palettizedBitmap;
-                    palettizedBitmap = q.Quantize(palettizedBitmap);
+                    palettizedBitmap = octreeQuantizer.Quantize(palettizedBitmap);
                     strip.Dispose();
                     m_palette = palettizedBitmap.Palette.Entries;
                     palettizedBitmap.Dispose();
@@ -167,11 +167,11 @@ namespace PernEdit.GraphicsHelpers
 
                 // All used tilesets go through one PaletteQuantizer, so they are quantized against
                 // the same palette that the getters return.
-                PaletteQuantizer q2 = new PaletteQuantizer(m_palette);
+                PaletteQuantizer paletteQuantizer = new PaletteQuantizer(m_palette);
                 // quantize each set using the same palette
                 foreach (TileSet set in tilesetsUsed)
                 {
-                    q2.Quantize(set.BaseBitmap);
+                    paletteQuantizer.Quantize(set.BaseBitmap);
                 }
             }
         }

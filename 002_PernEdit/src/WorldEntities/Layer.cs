@@ -320,25 +320,25 @@ namespace PernEdit.WorldEntities
             // 100: start column 2 and (100 + 8 + 15) / 16 = 7 columns, covering pixels 32 to 144.
             // Drawing at offset -8 puts pixel 40 at the image's left edge, so the whole 100
             // pixels are covered.
-            int tdr = x / TileWidth;
-            int rdr = y / TileHeight;
-            int wd = (width + x % TileWidth + TileWidth - 1) / TileWidth;
-            int hd = (height + y % TileHeight + TileHeight - 1) / TileHeight;
+            int firstColumn = x / TileWidth;
+            int firstRow = y / TileHeight;
+            int columns = (width + x % TileWidth + TileWidth - 1) / TileWidth;
+            int rows = (height + y % TileHeight + TileHeight - 1) / TileHeight;
             // GetLayer fills cells outside the grid with index -1, so a window reaching past the
             // right or bottom edge renders those parts as transparent.
-            Layer importedLayer = GetLayer(tdr, rdr, wd, hd);
-            Bitmap importedBitmap = new Bitmap(width, height, PixelFormat.Format32bppPArgb);
-            Graphics g = Graphics.FromImage(importedBitmap);
+            Layer windowLayer = GetLayer(firstColumn, firstRow, columns, rows);
+            Bitmap viewportBitmap = new Bitmap(width, height, PixelFormat.Format32bppPArgb);
+            Graphics g = Graphics.FromImage(viewportBitmap);
             // The sub-layer renders into its own bitmap, released once it is drawn; only the
             // composed viewport image is kept here.
-            g.DrawImage(importedLayer.GetBitmap(), new Point(-(x % TileWidth), -(y % TileHeight)));
-            importedLayer.m_graphics.Dispose();
-            importedLayer.bitmap.Dispose();
+            g.DrawImage(windowLayer.GetBitmap(), new Point(-(x % TileWidth), -(y % TileHeight)));
+            windowLayer.m_graphics.Dispose();
+            windowLayer.bitmap.Dispose();
             if (m_graphics != null)
                 m_graphics.Dispose();
             if (bitmap != null)
                 bitmap.Dispose();
-            bitmap = importedBitmap;
+            bitmap = viewportBitmap;
             changed = false;
             rerenderBitmap = false;
             // Keeping this Graphics lets Stamp draw later brushes straight onto the viewport

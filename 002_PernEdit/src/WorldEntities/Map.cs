@@ -634,19 +634,19 @@ namespace PernEdit.WorldEntities
 			}
 			// Renders the whole map from the origin, then scales it into the requested size
 			// without keeping the aspect ratio, so a 640x320 map drawn into 100x100 is squashed.
-			Bitmap Full = GetBitmap(0, 0, mapWidth, mapHeight);
+			Bitmap fullBitmap = GetBitmap(0, 0, mapWidth, mapHeight);
 
 			// A new bitmap is made on every call and the map keeps no reference to it, unlike the
 			// shared cached picture.
-			Bitmap temp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
-			Graphics tg = Graphics.FromImage(temp);
+			Bitmap preview = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+			Graphics previewGraphics = Graphics.FromImage(preview);
 
 			// A map with no layers gives no picture, and the preview stays empty.
-			if (Full != null)
-				tg.DrawImage(Full, new Rectangle(0, 0, width, height));
-			tg.Dispose();
+			if (fullBitmap != null)
+				previewGraphics.DrawImage(fullBitmap, new Rectangle(0, 0, width, height));
+			previewGraphics.Dispose();
 
-			return temp;
+			return preview;
 		}
 
 

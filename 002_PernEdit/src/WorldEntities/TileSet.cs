@@ -184,14 +184,14 @@ namespace PernEdit.WorldEntities
 				catch (Exception exLoadBackup)
 				{
 					MessageBox.Show("Graphic resource file paths not on same drive are hard coded.  A tileset has been moved or transfered to a different computer.  Please locate the graphics file: " + fileName);
-					OpenFileDialog ofg = new OpenFileDialog();
-					ofg.Multiselect = false;
-					ofg.Filter = "All Supported|*.bmp;*.png|Bitmaps (.bmp)|*.bmp|Png |*.png";
+					OpenFileDialog dialog = new OpenFileDialog();
+					dialog.Multiselect = false;
+					dialog.Filter = "All Supported|*.bmp;*.png|Bitmaps (.bmp)|*.bmp|Png |*.png";
 					// Without a file chosen the tileset cannot be loaded, as the first try said.
-					if (ofg.ShowDialog() != DialogResult.OK)
+					if (dialog.ShowDialog() != DialogResult.OK)
 						throw;
-					tileGraphics = new Bitmap(ofg.FileName);
-					this.fileName = ofg.FileName;
+					tileGraphics = new Bitmap(dialog.FileName);
+					this.fileName = dialog.FileName;
 				}
 			}
 
@@ -297,8 +297,8 @@ namespace PernEdit.WorldEntities
 
 
 			tileLayer = new Layer(tilesInt, width, height, this);
-			string[] a = name.Split("\\".ToCharArray());
-			name = a[a.Length - 1];
+			string[] nameParts = name.Split("\\".ToCharArray());
+			name = nameParts[nameParts.Length - 1];
 			tileLayer.Name = name;
 			if (result == DialogResult.OK)
 				m_bitmap.MakeTransparent(transparentColor.Value);

@@ -62,20 +62,20 @@ namespace PernEditor.Creators.Exporters {
                 }
             } else {
                 Type exportType = null;
-                foreach(Type t2 in results.CompiledAssembly.GetTypes()) {
-                    if(t2.GetInterfaces().Contains(typeof(IExportScript))) {
-                        exportType = t2;
+                foreach(Type compiledType in results.CompiledAssembly.GetTypes()) {
+                    if(compiledType.GetInterfaces().Contains(typeof(IExportScript))) {
+                        exportType = compiledType;
                         break;
                     }
                 }
                 if(exportType != null) {
-                    IExportScript es = Activator.CreateInstance(exportType) as IExportScript;
-                    bool proceed = es.BeforeExport(Editor.Instance.World, Editor.Instance);
+                    IExportScript exportScript = Activator.CreateInstance(exportType) as IExportScript;
+                    bool proceed = exportScript.BeforeExport(Editor.Instance.World, Editor.Instance);
 
                     if(proceed) {
-                        proceed = es.CreateHeader(Editor.Instance.World, Editor.Instance, Editor.WorldDirectory);
+                        proceed = exportScript.CreateHeader(Editor.Instance.World, Editor.Instance, Editor.WorldDirectory);
                         if(proceed)
-                            es.OutputData(Editor.Instance.World, Editor.Instance, Editor.WorldDirectory);
+                            exportScript.OutputData(Editor.Instance.World, Editor.Instance, Editor.WorldDirectory);
                     }
                 }
             }
