@@ -203,7 +203,7 @@ namespace PernEdit {
             set {
                 // The three-argument FromArgb always sets alpha to 255, so (0,0,255,0) is stored
                 // as (255,0,255,0).
-                tilesetAlphaColor = Color.FromArgb   (value.R, value.G, value.B);
+                tilesetAlphaColor = Color.FromArgb(value.R, value.G, value.B);
             }
         }
         #endregion

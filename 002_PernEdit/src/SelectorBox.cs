@@ -369,7 +369,7 @@ namespace PernEdit
             }
             gfxTarget = CreateGraphics();
             gfx = BufferedGraphicsManager.Current.Allocate(gfxTarget, this.ClientRectangle);
- 	         base.OnResize(e);
+            base.OnResize(e);
         }
 
         #endregion
@@ -553,15 +553,15 @@ namespace PernEdit
 
             if (this.map != null)
             {
-                currentBitmap = this.map.GetBitmap((int)((float)scroll.X / zoom), (int)((float)scroll.Y / zoom), (int)((float)this.Width / zoom), (int)((float)(this.Height + 23) / zoom));
+                currentBitmap = this.map.GetBitmap((int)(scroll.X / zoom), (int)(scroll.Y / zoom), (int)(this.Width / zoom), (int)((this.Height + 23) / zoom));
             }
             else if (tileSet != null && tileSet.TileLayer != null)
             {
-                currentBitmap = tileSet.TileLayer.GetBitmap((int)((float)scroll.X / zoom), (int)((float)scroll.Y / zoom), (int)((float)this.Width / zoom), (int)((float)(this.Height + 23) / zoom));
+                currentBitmap = tileSet.TileLayer.GetBitmap((int)(scroll.X / zoom), (int)(scroll.Y / zoom), (int)(this.Width / zoom), (int)((this.Height + 23) / zoom));
             }
             else if (layer != null)
             {
-                currentBitmap = this.layer.GetBitmap((int)((float)scroll.X / zoom), (int)((float)scroll.Y / zoom), (int)((float)this.Width / zoom), (int)((float)(this.Height + 23) / zoom));
+                currentBitmap = this.layer.GetBitmap((int)(scroll.X / zoom), (int)(scroll.Y / zoom), (int)(this.Width / zoom), (int)((this.Height + 23) / zoom));
             }
 
             if (currentBitmap == null)
@@ -584,7 +584,7 @@ namespace PernEdit
             if (dx != 0 || dy != 0 || dirty[0] == Rectangle.Empty)
             {
                 fullSize = dirty[0] = dirty[1] = new Rectangle(0, 0, currentBitmap.Width, currentBitmap.Height);
-                newSize = new Rectangle(0, 0, (int)((float)fullSize.Width * zoom), (int)((float)fullSize.Height * zoom));
+                newSize = new Rectangle(0, 0, (int)(fullSize.Width * zoom), (int)(fullSize.Height * zoom));
             }
             else
             {
@@ -597,10 +597,10 @@ namespace PernEdit
                 fullSize = Rectangle.Union(dirty[0], dirty[1]);
                 if (zoom != 1)
                 {
-                    newSize = new Rectangle((int)((float)(fullSize.X + scroll.X) * zoom) - this.Scroll.X,
-                                            (int)((float)(fullSize.Y + scroll.Y) * zoom) - this.Scroll.Y,
-                                            (int)((float)fullSize.Width * zoom),
-                                            (int)((float)fullSize.Height * zoom));
+                    newSize = new Rectangle((int)((fullSize.X + scroll.X) * zoom) - this.Scroll.X,
+                                            (int)((fullSize.Y + scroll.Y) * zoom) - this.Scroll.Y,
+                                            (int)(fullSize.Width * zoom),
+                                            (int)(fullSize.Height * zoom));
                 }
             }
 
@@ -608,13 +608,13 @@ namespace PernEdit
 
             #region Composite Image
 
-            if (composite == null || (int)((float)currentBitmap.Width * zoom) != composite.Width || (int)((float)currentBitmap.Height * zoom) != composite.Height)
+            if (composite == null || (int)(currentBitmap.Width * zoom) != composite.Width || (int)(currentBitmap.Height * zoom) != composite.Height)
             {
                 if (composite != null)
                 {
                     composite.Dispose();
                 }
-                composite = new Bitmap((int)((float)currentBitmap.Width * zoom), (int)((float)currentBitmap.Height * zoom), currentBitmap.PixelFormat);
+                composite = new Bitmap((int)(currentBitmap.Width * zoom), (int)(currentBitmap.Height * zoom), currentBitmap.PixelFormat);
             }
 
             Graphics compg = Graphics.FromImage(composite);
@@ -662,7 +662,7 @@ namespace PernEdit
                 {
                     if (zoom != 1)
                     {
-                        Rectangle rect = new Rectangle(x - scroll.X, y - scroll.Y, (int)((float)brush.BrushBitmap.Width * zoom), (int)((float)brush.BrushBitmap.Height * zoom));
+                        Rectangle rect = new Rectangle(x - scroll.X, y - scroll.Y, (int)(brush.BrushBitmap.Width * zoom), (int)(brush.BrushBitmap.Height * zoom));
                         compg.DrawImage(brush.BrushBitmap, rect);
                     }
                     else
@@ -681,37 +681,37 @@ namespace PernEdit
 
             if (showGrid && layer != null)
             {
-                thePen.Color = Color.FromArgb((int)Editor.Instance.Config.GridAlpha, Editor.Instance.Config.GridColor);
+                thePen.Color = Color.FromArgb(Editor.Instance.Config.GridAlpha, Editor.Instance.Config.GridColor);
                 for (int i = 0; i <= layer.Width; ++i)
                 {
-                    compg.DrawLine(thePen, (float)((float)i * (float)tileSize.Width * (float)zoom) - scroll.X,
-                                          (float)(-scroll.Y),
-                                          (float)((float)i * (float)tileSize.Width * (float)zoom) - scroll.X,
-                                          (float)(((float)layer.Height) * tileSize.Height * zoom) - scroll.Y);
+                    compg.DrawLine(thePen, (float)i * tileSize.Width * zoom - scroll.X,
+                                          -scroll.Y,
+                                          (float)i * tileSize.Width * zoom - scroll.X,
+                                          (float)layer.Height * tileSize.Height * zoom - scroll.Y);
                 }
                 for (int i = 0; i <= layer.Height; ++i)
                 {
-                    compg.DrawLine(thePen, (float)(-scroll.X),
-                                          (float)((float)i * (float)tileSize.Height * (float)zoom) - scroll.Y,
-                                          (float)(((float)layer.Width) * tileSize.Width * zoom) - scroll.X,
-                                          (float)((float)i * (float)tileSize.Height * (float)zoom) - scroll.Y);
+                    compg.DrawLine(thePen, -scroll.X,
+                                          (float)i * tileSize.Height * zoom - scroll.Y,
+                                          (float)layer.Width * tileSize.Width * zoom - scroll.X,
+                                          (float)i * tileSize.Height * zoom - scroll.Y);
                 }
             }
             else if (layer != null && layer.Width > 0 && layer.Height > 0)
             {
                 for (int i = 0; i <= layer.Width; i += layer.Width)
                 {
-                    compg.DrawLine(thePen, (float)((float)i * (float)tileSize.Width * (float)zoom) - scroll.X,
-                                          (float)(-scroll.Y),
-                                          (float)((float)i * (float)tileSize.Width * (float)zoom) - scroll.X,
-                                          (float)((float)layer.Height * (float)tileSize.Height * zoom) - scroll.Y);                 
+                    compg.DrawLine(thePen, (float)i * tileSize.Width * zoom - scroll.X,
+                                          -scroll.Y,
+                                          (float)i * tileSize.Width * zoom - scroll.X,
+                                          (float)layer.Height * tileSize.Height * zoom - scroll.Y);
                 }
                 for (int i = 0; i <= layer.Height; i += layer.Height)
                 {
-                    compg.DrawLine(thePen, (float)(-scroll.X),
-                                          (float)((float)i * (float)tileSize.Height * (float)zoom) - scroll.Y,
-                                          (float)((float)layer.Width * (float)tileSize.Width * zoom) - scroll.X,
-                                          (float)((float)i * (float)tileSize.Height * (float)zoom) - scroll.Y);
+                    compg.DrawLine(thePen, -scroll.X,
+                                          (float)i * tileSize.Height * zoom - scroll.Y,
+                                          (float)layer.Width * tileSize.Width * zoom - scroll.X,
+                                          (float)i * tileSize.Height * zoom - scroll.Y);
                 }
             }
 
@@ -795,8 +795,8 @@ namespace PernEdit
             if (!Focused)
                 this.Focus();
 
-            int tw = (int)((float)tileSize.Width * zoom);
-            int th = (int)((float)tileSize.Height * zoom);
+            int tw = (int)(tileSize.Width * zoom);
+            int th = (int)(tileSize.Height * zoom);
 
             mouseLocation = new Point((e.X + scroll.X) / tw, (e.Y + scroll.Y) / th);
 
@@ -825,7 +825,7 @@ namespace PernEdit
                 }
                 else if (e.Y < 10)
                 {
-                    dy = -1 * ((10 - e.Y) / 3);;
+                    dy = -1 * ((10 - e.Y) / 3);
                 }
                 else
                 {
@@ -920,10 +920,10 @@ namespace PernEdit
                 else if (Tool == ToolState.PlacingRectangles && map != null
                     && selectionBox.Height >= 3 && selectionBox.Width >= 3)
                 {
-                    map.Rectangles.Add(new Rectangle((int)((float)selectionBox.X / zoom),
-                                                    (int)((float)selectionBox.Y / zoom),
-                                                    (int)((float)selectionBox.Width / zoom),
-                                                    (int)((float)selectionBox.Height / zoom)));
+                    map.Rectangles.Add(new Rectangle((int)(selectionBox.X / zoom),
+                                                    (int)(selectionBox.Y / zoom),
+                                                    (int)(selectionBox.Width / zoom),
+                                                    (int)(selectionBox.Height / zoom)));
                 }
             }
 
@@ -970,7 +970,7 @@ namespace PernEdit
                         this.MouseState = SelectState.DragingSelection; 
                         if (Tool == ToolState.PlacingRectangles && map != null)
                         {
-                            map.SelectRectangle((int)((float)(e.X + scroll.X) / zoom), (int)((float)(e.Y + scroll.Y) / zoom));
+                            map.SelectRectangle((int)((e.X + scroll.X) / zoom), (int)((e.Y + scroll.Y) / zoom));
                         }
                     }
                     break;
@@ -1029,7 +1029,7 @@ namespace PernEdit
             else if (e.KeyData == Keys.C)
             {
                 this.zoom = 1.0f;
-                scroll = new Point(0, (-toolbar.Height));
+                scroll = new Point(0, -toolbar.Height);
             }
             else if (e.KeyData == Keys.E)
             {

@@ -107,7 +107,7 @@ namespace PernEdit.CustomControl
         {
             if (layer != null)
             {
-                layer.Alpha = (float)alphaSlider.Value / 255f;
+                layer.Alpha = alphaSlider.Value / 255f;
                 alphaLabel.Text = layer.Alpha.ToString();
             }
         }

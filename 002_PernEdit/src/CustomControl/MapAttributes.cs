@@ -107,11 +107,9 @@ namespace PernEdit.CustomControl
             }
 
             // add new buttons.
-            LayerButton tmp;
             foreach (Layer layer in map.Layers)
             {
-                tmp = new LayerButton(layer, map);
-                m_layerButtons.Add(tmp);
+                m_layerButtons.Add(new LayerButton(layer, map));
             }
             layerButtonPanel.Controls.AddRange(m_layerButtons.ToArray());
         }

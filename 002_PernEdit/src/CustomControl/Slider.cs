@@ -284,19 +284,19 @@ namespace PernEdit.CustomControl
 
             // The usable span excludes both margins, and the zero check below keeps the ratio from
             // dividing by zero.
-            float range = (float)(this.Width - (this.Margin.Right + this.Margin.Left));
+            float range = this.Width - (this.Margin.Right + this.Margin.Left);
             if (range == 0)
             {
                 Value = 0;
                 return;
             }
 
-            float ratio = (float)(x - this.Margin.Left) / range;
+            float ratio = (x - this.Margin.Left) / range;
 
             // The fraction is truncated toward zero and counted from Min; e.g. with a left margin
             // of 3 and a range of 76, x = 41 gives ratio 38/76 = 0.5, and over 0..100 that gives
             // Value 50.
-            Value = Min + (int)((float)(Max - Min) * ratio);
+            Value = Min + (int)((Max - Min) * ratio);
         }
 
         #endregion

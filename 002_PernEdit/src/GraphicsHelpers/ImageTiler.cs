@@ -33,7 +33,7 @@ namespace PernEdit.GraphicsHelpers
 
         public ImageTiler(Boolean reduce)
         {
-            m_lookup = new Tile[32767];
+            m_lookup = new Tile[short.MaxValue];
             m_uniqueTiles = new List<Tile>();
             // The list starts with Tile.Empty, so it never starts empty, and QuantizeTilesets
             // looks up the tileset of every entry, this one included.
@@ -194,8 +194,7 @@ namespace PernEdit.GraphicsHelpers
 
         public Tile[] ConvertTiles(Layer layer)
         {
-            Tile[] lookup = layer.Tiles;
-            return lookup;
+            return layer.Tiles;
         }
 
         public static UInt16 Color24rgbTo15bgr(Color c)

@@ -63,7 +63,7 @@ namespace PernEdit.ImageTools
 		/// </remarks>
 		protected override unsafe byte QuantizePixel(Color32* pixel)
 		{
-			byte paletteIndex = (byte)0;
+			byte paletteIndex = 0;
 			int colorMatch = pixel->ARGB;
 
 			// Check whether this color has already been mapped

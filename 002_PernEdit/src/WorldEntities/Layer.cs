@@ -169,9 +169,7 @@ namespace PernEdit.WorldEntities
             { 
                 // Pixel size is tile count times tile size; for example, 20 by 15 tiles of 16 by
                 // 16 pixels gives 320 by 240.
-                Size s;
-                s = new Size(width * tileWidth, height * tileHeight);  
-                return s; 
+                return new Size(width * tileWidth, height * tileHeight);
             } 
         }
         [Category("Measure"), Description("Width of the layer in tiles"), ReadOnly(true)]
@@ -205,7 +203,6 @@ namespace PernEdit.WorldEntities
             tiles = new Tile[height * width];
             for (int index = 0; index < tiles.Length; index++)
             {
-                tiles[index] = new Tile();
                 tiles[index] = Tile.Empty;
             }
         }
@@ -229,7 +226,7 @@ namespace PernEdit.WorldEntities
                 if (tiles[index] < tileSet.Tiles.Count)
                 {
                     this.tiles[index] = new Tile();
-                    this.tiles[index].index = (tiles[index]);
+                    this.tiles[index].index = tiles[index];
                     this.tiles[index].tileSetID = (short)tileSet.Id;
                     this.tiles[index].hflip = false;
                     this.tiles[index].vflip = false;
@@ -394,8 +391,7 @@ namespace PernEdit.WorldEntities
                         }
                         else
                         {
-                            Bitmap UnFlippedTile = tileSet.Tiles[t.index];
-                            m_graphics.DrawImageUnscaled(UnFlippedTile, x * tileWidth, y * tileHeight);
+                            m_graphics.DrawImageUnscaled(tileSet.Tiles[t.index], x * tileWidth, y * tileHeight);
                         }
                         
                     }
@@ -740,18 +736,18 @@ namespace PernEdit.WorldEntities
         /// </summary>
         public Layer(SerializationInfo info, StreamingContext ctxt)
         {
-            height = (int)info.GetInt32("height");
-            width = (int)info.GetInt32("width");
-            tileWidth = (int)info.GetInt32("tileWidth");
-            tileHeight = (int)info.GetInt32("tileHeight");
-            name = (string)info.GetString("name");
+            height = info.GetInt32("height");
+            width = info.GetInt32("width");
+            tileWidth = info.GetInt32("tileWidth");
+            tileHeight = info.GetInt32("tileHeight");
+            name = info.GetString("name");
             tiles = (Tile[])info.GetValue("tiles", typeof(Tile[]));
             // GetBoolean throws when a key is missing, and the empty catch keeps the defaults; if
             // "locked" is missing, "visable" is not read either.
             try
             {
-                locked = (bool)info.GetBoolean("locked");
-                visible = (bool)info.GetBoolean("visable");
+                locked = info.GetBoolean("locked");
+                visible = info.GetBoolean("visable");
             }
             catch { }
         }

@@ -241,8 +241,8 @@ namespace PernEdit.WorldEntities
 			name = tileSetName;
 			this.tileHeight = tileHeight;
 			this.tileWidth = tileWidth;
-			width = (int)(tileGraphics.Width / tileWidth);
-			height = (int)(tileGraphics.Height / tileHeight);
+			width = tileGraphics.Width / tileWidth;
+			height = tileGraphics.Height / tileHeight;
 			tiles = new List<Bitmap>();
 			editableTiles = new List<EditableBitmap>();
 			DialogResult result = DialogResult.OK;
@@ -250,7 +250,7 @@ namespace PernEdit.WorldEntities
 			{
 				transparentColor = Editor.Instance.Config.TilesetAlphaColor;
 			}
-			Size tileSize = new Size((int)tileWidth, (int)tileHeight);
+			Size tileSize = new Size(tileWidth, tileHeight);
 			Rectangle rect = new Rectangle(new Point(0, 0), tileSize);
 			short tileCounter = 0;
 			short[] tilesInt = new short[height * width];
@@ -363,7 +363,7 @@ namespace PernEdit.WorldEntities
 		{
 			try
 			{
-				fileName = Editor.RelativePathTo(Path.GetDirectoryName(Editor.WorldDirectory), (fileName));
+				fileName = Editor.RelativePathTo(Path.GetDirectoryName(Editor.WorldDirectory), fileName);
 			}
 			catch (Exception noFault)
 			{
@@ -396,8 +396,7 @@ namespace PernEdit.WorldEntities
 
 		public void Reload()
 		{
-			Bitmap newBitmap;
-			newBitmap = new Bitmap(Path.Combine(Editor.WorldDirectory, this.fileName));
+			Bitmap newBitmap = new Bitmap(Path.Combine(Editor.WorldDirectory, this.fileName));
 			if ((this.tileGraphics.Height != this.TileHeight && this.tileGraphics.Width != newBitmap.Width)
 				|| (this.tileGraphics.Height > newBitmap.Height || this.tileGraphics.Width > newBitmap.Width))
 			{
