@@ -80,10 +80,10 @@ namespace PernEditor.Creators.Exporters
                 if(map != null && Editor.Instance.World.TileSets != null && Editor.Instance.World.TileSets.Count > 0 && map.Layers.Count > 0)
                 {
                     string folderPath = m_exportPathTextBox.Text;
-                    string tempArgument = indexSizeCcheckBox.Checked ? " -mLa -mRa -mu8" : " -mR8";
+                    string indexSizeArgument = indexSizeCcheckBox.Checked ? " -mLa -mRa -mu8" : " -mR8";
                     string paletteArguments = "";
                     string mapArgument = map.Name.Replace(' ', '_').Replace("\"", "");
-                    string fileArguments = tempArgument +  " -gB8 -fa -fx\"" + folderPath + '\\' + "temp.bmp\" -o \"" + folderPath + '\\' + mapArgument + "\" ";
+                    string fileArguments = indexSizeArgument +  " -gB8 -fa -fx\"" + folderPath + '\\' + "temp.bmp\" -o \"" + folderPath + '\\' + mapArgument + "\" ";
                     string mapCompression = "";
                     string tileCompression = "";
                     string palCompression = "";
