@@ -277,7 +277,7 @@ namespace PernEdit
                     tileSize = layer.TileSize;
                     if (Map != null)
                     {
-                        if (Map.DisplayActiveMapOnly)
+                        if (Map.DisplayActiveLayerOnly)
                             Invalidate();
                     }
                     else

@@ -118,9 +118,9 @@ namespace PernEdit.Tests
             Func<int> shown = () => map.GetBitmap(0, 0, 8, 8).GetPixel(4, 4).ToArgb();
 
             // Showing the active layer alone starts from the bottom one.
-            map.DisplayActiveMapOnly = true;
+            map.DisplayActiveLayerOnly = true;
             Assert.Equal(Color.Red.ToArgb(), shown());
-            map.DisplayActiveMapOnly = false;
+            map.DisplayActiveLayerOnly = false;
             Assert.Equal(Color.Blue.ToArgb(), shown());
             Bitmap before = map.GetBitmap(0, 0, 8, 8);
             map.SwapLayers(0, 1);

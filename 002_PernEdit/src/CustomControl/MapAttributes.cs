@@ -63,7 +63,7 @@ namespace PernEdit.CustomControl
             {
                 RedrawLayerButtons();
             }
-            if (e.PropertyName == "DisplayActiveMapOnly")
+            if (e.PropertyName == "DisplayActiveLayerOnly")
             {
                 Rebind();
             }
@@ -76,7 +76,7 @@ namespace PernEdit.CustomControl
                 return;
             }
 
-            if (map.DisplayActiveMapOnly)
+            if (map.DisplayActiveLayerOnly)
             {
                 showActivePannel.BackColor = SystemColors.Highlight;
                 showAllPannel.BackColor = SystemColors.ControlDarkDark;
@@ -163,7 +163,7 @@ namespace PernEdit.CustomControl
         {
             if (Map != null)
             {
-                Map.DisplayActiveMapOnly = true;
+                Map.DisplayActiveLayerOnly = true;
             }
         }
 
@@ -174,7 +174,7 @@ namespace PernEdit.CustomControl
         {
             if (Map != null)
             {
-                Map.DisplayActiveMapOnly = false;
+                Map.DisplayActiveLayerOnly = false;
             }
         }
 

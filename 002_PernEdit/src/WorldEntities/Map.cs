@@ -42,7 +42,7 @@ namespace PernEdit.WorldEntities
 
 		/// <summary>
 		/// Starts true so the first GetBitmap call renders. A full render clears it, and reordering
-		/// layers or toggling DisplayActiveMapOnly sets it again.
+		/// layers or toggling DisplayActiveLayerOnly sets it again.
 		/// </summary>
 		private bool changed = true;
 
@@ -56,7 +56,7 @@ namespace PernEdit.WorldEntities
 		/// </summary>
 		private Graphics m_graphics;
 
-		private bool displayActiveMapOnly;
+		private bool displayActiveLayerOnly;
 
 		/// <summary>
 		/// Cached combined picture, returned as is while nothing has changed, so every caller gets
@@ -349,19 +349,19 @@ namespace PernEdit.WorldEntities
 		/// a bit more slowly, since it's rendering each layer every time the drawState is changed, in addition to individual
 		/// layer changes.
 		/// </summary>
-		public bool DisplayActiveMapOnly
+		public bool DisplayActiveLayerOnly
 		{
 			get
 			{
-				return displayActiveMapOnly;
+				return displayActiveLayerOnly;
 			}
 			set
 			{
-				if (displayActiveMapOnly != value)
+				if (displayActiveLayerOnly != value)
 				{
 					changed = true;
-					displayActiveMapOnly = value;
-					UpdatedProperty("DisplayActiveMapOnly");
+					displayActiveLayerOnly = value;
+					UpdatedProperty("DisplayActiveLayerOnly");
 					if (RedrawNeededEvent != null)
 					{
 						RedrawNeededEvent(this, null);
@@ -399,7 +399,7 @@ namespace PernEdit.WorldEntities
 					UpdatedProperty("ActiveLayer");
 					// Only a map that shows just the active layer looks different when the
 					// selection changes, so a redraw is asked for only then.
-					if (displayActiveMapOnly)
+					if (displayActiveLayerOnly)
 					{
 						if (RedrawNeededEvent != null)
 						{
@@ -669,7 +669,7 @@ namespace PernEdit.WorldEntities
 				m_graphics.Dispose();
 			m_graphics = null;
 
-			if (!displayActiveMapOnly)
+			if (!displayActiveLayerOnly)
 			{
 				if (mapBitmap != null && !bmpFromLayer)
 					mapBitmap.Dispose();
@@ -745,7 +745,7 @@ namespace PernEdit.WorldEntities
 				return mapBitmap;
 			#endregion
 
-			if (!displayActiveMapOnly)
+			if (!displayActiveLayerOnly)
 			{
 				// The canvas takes its size from the first layer's full bitmap and is created
 				// once. Later renders reuse it through m_graphics and clear it to black first.
